@@ -1,0 +1,41 @@
+using EntityEngine;
+
+namespace EntityEngine
+{
+	public class LargeShipRenderer : Renderer
+	{
+		int count = 0;
+		
+		int w, h;
+		
+		public LargeShipRenderer(int w, int h)
+		{
+			this.w = w;
+			this.h = h;
+		}
+		
+		public void draw(Entity e, World w)
+		{
+			// Flashing shows 2 of every 5 frames.
+			if(e.flash && (++count) > 2)
+			{
+				if(count == 5)
+				   count = 0;
+			}else{
+			    int x = (int)e.x - e.w / 2 - w.xoffset;
+			    int y = (int)e.y - e.h / 2 - w.yoffset;
+			
+			    e.frame ++;
+			
+			    if(e.frame / 10 > e.frameMax)
+			    {
+				    e.frame = 0;
+			    }
+			
+			    for(int i = 0;i < this.w;i++)
+			    for(int j = 0;j < h;j++)
+				w.console.drawSpriteBig(x + i * 16, y + j * 16, e.tilex + e.frame / 10 + i, e.tiley + j, !e.faceLeft, e.yflip);
+		    }
+		}
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace EntityEngine
+{
+	public class ShootPlayerBehaviour : Behaviour
+	{
+		private int spd = 40;
+		
+		int time = 40;
+		
+		public ShootPlayerBehaviour()
+		{
+		}
+		
+		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		{
+			// Fires every 41 frames at the player's position.
+			if(time-- == 0)
+			{
+				w.console.playShoot2();
+				time = spd;
+				w.shootBadAt(e.x, e.y, w.player_ship, 5, 4);
+			}
+		}
+	}
+}

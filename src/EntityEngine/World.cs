@@ -81,6 +81,9 @@ namespace EntityEngine
 
 		public const int playerLives = 5;
 
+		public const int NO_MISSION = -1;
+		public const int FIRST_MISSION = 11;
+
 		public const int ITEM_SCRAP_METAL = 0;
 		public const int ITEM_SCRAP_PLASTIC = 1;
 		public const int ITEM_CIRCUIT_FRAGMENTS = 2;

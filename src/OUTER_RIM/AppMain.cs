@@ -75,7 +75,7 @@ namespace OUTER_RIM
 				
 				switch(world.state)
 				{
-					case World.INTRO_PART3:
+					case World.STATE_BOOT:
 					{
 						// The plate slides down by one pixel per frame for 56 frames and then
 						// holds. The select sound plays on landing, and the title follows 16
@@ -88,14 +88,14 @@ namespace OUTER_RIM
 						if(timer >= 56+16)
 						{
 							console.fadeToBlack();
-							world.state = World.TITLE_SCREEN;
+							world.state = World.STATE_SPLASH;
 							world.fadefrom=true;
 							timer = 0;
 							console.playTitleMusic();
 						}
 						break;
 					}
-					case World.TITLE_SCREEN:
+					case World.STATE_SPLASH:
 					{
 						// The background plate is drawn twice, 160 pixels apart, so its horizontal
 						// scroll wraps with no gap.
@@ -110,10 +110,10 @@ namespace OUTER_RIM
 						{
 							world.console.psel();
 							UIContainer.getContainer().flush();
-							world.state = World.NEW_GAME_OR_LOAD;
+							world.state = World.STATE_MENU;
 							OptionsList list = new OptionsList(world, false);
-							list.AddOption("New Game", CommandHandler.NEW_GAME, CommandHandler.NULL);
-							list.AddOption("Load Game", CommandHandler.LOAD_GAME, CommandHandler.NULL);
+							list.AddOption("New Game", World.EVENT_NEW_GAME, CommandHandler.NULL);
+							list.AddOption("Load Game", World.EVENT_LOAD, CommandHandler.NULL);
 							UIContainer.getContainer().push(list);
 						}
 						if(world.fadefrom)
@@ -123,7 +123,7 @@ namespace OUTER_RIM
 						}
 						break;
 					}
-					case World.INTRO_PART1:
+					case World.STATE_GAME_INTRO:
 					{
 						
 						// For two frames in every 100, plates 14 and 15 override the current part.
@@ -175,11 +175,11 @@ namespace OUTER_RIM
 						if(Input2.GamePad0.Start.Press)
 						{
 							UIContainer.getContainer().flush();
-							world.handle(CommandHandler.SKIP_INTRO,-1, world);
+							world.handle(World.EVENT_BEGIN_GAME,-1, world);
 						}
 						break;
 					}
-					case World.COMPANY_NAME:
+					case World.STATE_MENU:
 					{
 						intro_plates.rawdraw(timer % 160, 0, 2, console, 0,0,40,40);
 						intro_plates.rawdraw(timer % 160 - 160, 0, 2, console, 0,0,40,40);
@@ -191,7 +191,7 @@ namespace OUTER_RIM
 						UIContainer.getContainer().draw(world);
 						break;
 					}
-					case World.INTRO_PART2:
+					case World.STATE_GAME_WIN:
 					{
 						if(timer % 100 == 0)
 							intro_plates.rawdraw(0, 0, 14, console, 0,0,40,40);
@@ -210,7 +210,7 @@ namespace OUTER_RIM
 						UIContainer.getContainer().draw(world);
 						break;
 					}
-					case World.LAUNCH:
+					case World.STATE_GAME_LEAVE_STATION:
 					{
 						intro_plates.rawdraw(timer % 160, 0, 2, console, 0,0,40,40);
 						intro_plates.rawdraw(timer % 160 - 160, 0, 2, console, 0,0,40,40);
@@ -244,7 +244,7 @@ namespace OUTER_RIM
 						if(world.player_ship.x > 100+80)
 						{
 							console.fadeToBlack();
-							world.state = World.SHOOTER;
+							world.state = World.STATE_GAME_SHOOTER;
 							world.fadefrom = true;
 							timer = 0;
 							world.player_ship.x = 80;
@@ -259,7 +259,7 @@ namespace OUTER_RIM
 						}
 						break;
 					}
-					case World.FLY_TO_SPRITE1:
+					case World.STATE_GAME_ARRIVE_STATION:
 					{
 						intro_plates.rawdraw(timer % 160, 0, 2, console, 0,0,40,40);
 						intro_plates.rawdraw(timer % 160 - 160, 0, 2, console, 0,0,40,40);
@@ -275,7 +275,7 @@ namespace OUTER_RIM
 						if(world.player_ship.x > 100)
 						{
 							console.fadeToBlack();
-							world.state = World.APPROACH_STATION;
+							world.state = World.STATE_GAME_STATION;
 							world.fadefrom = true;
 							world.player_man.x = 464;
 							world.player_man.y = 720;
@@ -284,7 +284,7 @@ namespace OUTER_RIM
 						}
 						break;
 					}
-					case World.FLY_TO_SPRITE2:
+					case World.STATE_GAME_OVER:
 					{
 						if(world.fadefrom)
 						{
@@ -295,12 +295,12 @@ namespace OUTER_RIM
 						{
 							console.psel();
 							console.fadeToBlack();
-							world.state = World.TITLE_SCREEN;
+							world.state = World.STATE_SPLASH;
 							world.fadefrom = true;
 						}
 						break;
 					}
-					case World.APPROACH_STATION:
+					case World.STATE_GAME_STATION:
 						// The camera is centred on the player, and the same offset is stored on
 						// the world so entities draw relative to it. Tiles are 8 pixels wide, so
 						// the visible range begins at offset/8 and spans 21 by 20 tiles. Layers 4
@@ -352,17 +352,17 @@ namespace OUTER_RIM
 						if(Input2.GamePad0.Start.Press && UIContainer.getContainer().getStackSize() == 0)
 						{
 							OptionsList list = new OptionsList(world);
-							list.AddOption("Inventory", CommandHandler.INVENTORY, CommandHandler.NULL);
-							list.AddOption("MAP", CommandHandler.MAP, CommandHandler.NULL);
-							list.AddOption("Buttons", CommandHandler.BUTTONS, CommandHandler.NULL);
-							list.AddOption("Quit game", CommandHandler.QUIT_GAME, CommandHandler.NULL);
-							list.AddOption("Return", CommandHandler.INVENTORY, 1);
+							list.AddOption("Inventory", World.EVENT_SHOW_INVENTORY, CommandHandler.NULL);
+							list.AddOption("MAP", World.EVENT_SHOW_MAP, CommandHandler.NULL);
+							list.AddOption("Buttons", World.EVENT_SHOW_BUTTONS, CommandHandler.NULL);
+							list.AddOption("Quit game", World.EVENT_QUIT_GAME, CommandHandler.NULL);
+							list.AddOption("Return", World.EVENT_SHOW_INVENTORY, 1);
 							UIContainer.getContainer().push(list);
 						}
 
 						world.player_man.draw(world);
 
-						if(world.state == World.APPROACH_STATION && world.fadefrom)
+						if(world.state == World.STATE_GAME_STATION && world.fadefrom)
 						{
 							world.fadefrom = false;
 							console.fadeFromBlack();
@@ -383,7 +383,7 @@ namespace OUTER_RIM
 						UIContainer.getContainer().draw(world);
 
 						break;
-					case World.SHOOTER:
+					case World.STATE_GAME_SHOOTER:
 						world.xoffset = 0;
 						world.yoffset = 0;
 						int rate = world.movement % 8;
@@ -436,9 +436,9 @@ namespace OUTER_RIM
 						if(Input2.GamePad0.Start.Press && UIContainer.getContainer().getStackSize() == 0)
 						{
 							OptionsList list = new OptionsList(world);
-							list.AddOption("Resume", CommandHandler.RESUME, -1);
-							list.AddOption("Abandon Mission", CommandHandler.ABANDON_MISSION, CommandHandler.NULL);
-							list.AddOption("Buttons", CommandHandler.BUTTONS, CommandHandler.NULL);
+							list.AddOption("Resume", World.EVENT_JUST_POP, -1);
+							list.AddOption("Abandon Mission", World.EVENT_ABANDON_MISSION, CommandHandler.NULL);
+							list.AddOption("Buttons", World.EVENT_SHOW_BUTTONS, CommandHandler.NULL);
 							UIContainer.getContainer().push(list);
 						}
 
@@ -523,7 +523,7 @@ namespace OUTER_RIM
 								world.crashed = true;
 								console.crazyFadeToBlack();
 								world.fadefrom = true;
-								world.state = World.APPROACH_STATION;
+								world.state = World.STATE_GAME_STATION;
 
 								long cost = world.player_money/10;
 								world.player_money -= cost;

@@ -88,6 +88,18 @@ namespace OUTER_RIM.Tests
 			return game;
 		}
 
+		/// <summary>
+		/// A new run standing at the title's New Game / Load Game list.
+		/// </summary>
+		public static Game Title()
+		{
+			Game game = new Game();
+			game.PlayUntil(() => game.world.state == World.STATE_SPLASH);
+			game.Settle();
+			game.Press("Start");
+			return game;
+		}
+
 		public World world
 		{
 			get { return (World)typeof(AppMain).GetField("world", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
@@ -195,12 +207,21 @@ namespace OUTER_RIM.Tests
 		}
 
 		/// <summary>
-		/// Closes the box on top, paging through it with Cross.
+		/// Closes the box on top, paging through it with Cross: a press turns a page once it is
+		/// shown, and Cross held shows it two letters a frame.
 		/// </summary>
 		public void Read()
 		{
 			UIComponent box = Top;
-			PressUntil("Cross", () => Top != box);
+			Func<bool> shown = () => Top != box || (int)Field(box, box is TextBox ? "showing" : "max") >= (int)Field(box, "len");
+			for (int i = 0; Top == box; i++)
+			{
+				Assert.True(i < 100, "gave up reading");
+				Play("Cross");
+				PlayUntil(shown, "Cross");
+				Play("");
+			}
+			Settle();
 		}
 
 		/// <summary>
@@ -210,9 +231,32 @@ namespace OUTER_RIM.Tests
 		{
 			int index = Array.IndexOf(Options, entry);
 			Assert.True(index >= 0, entry + " is not offered: " + string.Join(", ", Options));
-			for (int i = 0; i < index; i++)
+			while ((int)Field(Top, "position") < index)
 				Press("Down");
+			while ((int)Field(Top, "position") > index)
+				Press("Up");
 			Press("Cross");
+		}
+
+		/// <summary>
+		/// Walks the man to just below the interaction tile of the command, facing it, and presses
+		/// Cross.
+		/// </summary>
+		public void Talk(int command)
+		{
+			world.player_man.x = (30 + 2 * command) * 8 + 4;
+			world.player_man.y = 85 * 8 + 8;
+			Play("Up");
+			Press("Cross");
+		}
+
+		/// <summary>
+		/// Opens the pause menu and chooses the entry.
+		/// </summary>
+		public void Pause(string entry)
+		{
+			Press("Start");
+			Choose(entry);
 		}
 
 		public World.InventoryItem Item(int id)

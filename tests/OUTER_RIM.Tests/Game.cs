@@ -100,6 +100,26 @@ namespace OUTER_RIM.Tests
 			return game;
 		}
 
+		/// <summary>
+		/// A flight of the plan under way, the items equipped, the launch sequence cut short.
+		/// </summary>
+		public static Game InFlight(string plan, params int[] equipped)
+		{
+			Game game = InStation(1);
+			foreach (int id in equipped)
+			{
+				World.InventoryItem item = game.world.all[id].dupe();
+				item.equiped = true;
+				game.world.addToInventory(item);
+			}
+			game.world.missionString = plan;
+			game.Talk(World.EVENT_LEAVE_STATION);
+			game.world.player_ship.x = 180;
+			game.PlayUntil(() => game.world.state == World.STATE_GAME_SHOOTER);
+			game.Settle();
+			return game;
+		}
+
 		public World world
 		{
 			get { return (World)typeof(AppMain).GetField("world", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }

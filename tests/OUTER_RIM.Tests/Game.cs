@@ -188,13 +188,17 @@ namespace OUTER_RIM.Tests
 			get { return UIContainer.getContainer().getStackSize(); }
 		}
 
+		/// <summary>
+		/// The open UI, its top first.
+		/// </summary>
+		public IList Stack
+		{
+			get { return (IList)typeof(UIContainer).GetField("stack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UIContainer.getContainer()); }
+		}
+
 		public UIComponent Top
 		{
-			get
-			{
-				IList stack = (IList)typeof(UIContainer).GetField("stack", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UIContainer.getContainer());
-				return stack.Count == 0 ? null : (UIComponent)stack[0];
-			}
+			get { return Stack.Count == 0 ? null : (UIComponent)Stack[0]; }
 		}
 
 		private static object Field(object o, string name)
@@ -207,7 +211,12 @@ namespace OUTER_RIM.Tests
 		/// </summary>
 		public string Text
 		{
-			get { return (string)Field(Top, "text"); }
+			get { return TextOf(Top); }
+		}
+
+		public static string TextOf(object box)
+		{
+			return (string)Field(box, "text");
 		}
 
 		/// <summary>

@@ -194,6 +194,13 @@ namespace OUTER_RIM.Tests
 			game.Press("Down");
 			game.Press("Cross");
 			game.Choose("Buy");
+			// The picker starts at 0 and goes no lower; confirming 0 buys nothing.
+			game.Press("Left");
+			game.Press("Cross");
+			Assert.IsType<Shop>(game.Top);
+			Assert.Empty(game.world.inventory);
+			game.Press("Cross");
+			game.Choose("Buy");
 			for (int i = 0; i < 4; i++)
 				game.Press("Right");
 			game.Press("Left");

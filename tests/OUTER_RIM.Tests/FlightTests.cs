@@ -93,18 +93,26 @@ namespace OUTER_RIM.Tests
 			Assert.Contains(game.world.inert, e => e.tiley == 27);
 		}
 
+		/// <summary>
+		/// Plays a frame with an enemy bullet on the ship.
+		/// </summary>
+		private static void Hit(Game game)
+		{
+			Entity bullet = new Entity(5, 5);
+			bullet.addBehaviour(new KillsPlayerBehaviour());
+			(bullet.x, bullet.y) = (game.world.player_ship.x, game.world.player_ship.y);
+			game.world.enemy.Add(bullet);
+			game.Play("");
+		}
+
 		[Fact]
 		public void HitsAndWallsCostAShieldThenTheShipIsSafeFor100Frames()
 		{
 			using Game game = Game.InFlight("SE");
 			Entity ship = game.world.player_ship;
-			Entity bullet = new Entity(5, 5);
-			bullet.addBehaviour(new KillsPlayerBehaviour());
-			(bullet.x, bullet.y) = (ship.x, ship.y);
-			game.world.enemy.Add(bullet);
-			game.Play("");
+			Hit(game);
 			Assert.Equal(4, ship.dammage);
-			Assert.DoesNotContain(bullet, game.world.enemy);
+			Assert.Empty(game.world.enemy);
 			game.Play("");
 			Assert.Equal(99, ship.invunerable);
 
@@ -124,19 +132,13 @@ namespace OUTER_RIM.Tests
 			game.world.addToInventory(game.world.all[World.ITEM_SHIELD_RESTORE].dupe());
 			game.world.player_money = 1234;
 			ship.dammage = 1;
-			Entity bullet = new Entity(5, 5);
-			bullet.addBehaviour(new KillsPlayerBehaviour());
-			(bullet.x, bullet.y) = (ship.x, ship.y);
-			game.world.enemy.Add(bullet);
-			game.Play("");
+			Hit(game);
 			Assert.Equal(5, ship.dammage);
 			Assert.Null(game.Item(World.ITEM_SHIELD_RESTORE));
 
 			ship.dammage = 1;
 			ship.invunerable = 0;
-			(bullet.x, bullet.y) = (ship.x, ship.y);
-			game.world.enemy.Add(bullet);
-			game.Play("");
+			Hit(game);
 			game.Settle();
 			Assert.Equal(World.STATE_GAME_STATION, game.world.state);
 			Assert.Equal("Mission Report", game.Speaker);

@@ -19,6 +19,9 @@ namespace OUTER_RIM.Tests
 			game.Press("Start");
 			Assert.Equal(World.STATE_MENU, game.world.state);
 			Assert.Equal(new[] { "New Game", "Load Game" }, game.Options);
+			// This list can't be put away: a game must be chosen.
+			game.Press("Circle");
+			Assert.Equal(1, game.StackSize);
 			game.Press("Cross");
 			Assert.Equal(World.STATE_GAME_INTRO, game.world.state);
 			game.Press("Start");

@@ -11,20 +11,18 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
 	public class TextureInfo
 	{
 		public Texture2D Texture;
-		public Vector2i NumTiles;
 
 		public TextureInfo(string filename) : this(new Texture2D(filename, false))
 		{
 		}
 
-		public TextureInfo(Texture2D texture) : this(texture, new Vector2i(1, 1))
-		{
-		}
-
-		public TextureInfo(Texture2D texture, Vector2i numTiles)
+		public TextureInfo(Texture2D texture)
 		{
 			Texture = texture;
-			NumTiles = numTiles;
+		}
+
+		public TextureInfo(Texture2D texture, Vector2i numTiles) : this(texture)
+		{
 		}
 	}
 

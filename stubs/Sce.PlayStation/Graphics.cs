@@ -1,5 +1,5 @@
 // Stand-in for the PlayStation Mobile SDK's Sce.PlayStation.Core.Graphics. No renderer: textures,
-// frame buffers and shaders open no file and draw nothing; they keep what they are given as data.
+// frame buffers and shaders open no file and draw nothing; a shader keeps its uniform values.
 using System;
 using System.Collections.Generic;
 using Sce.PlayStation.Core.Imaging;
@@ -27,7 +27,6 @@ namespace Sce.PlayStation.Core.Graphics
 	{
 		public int Width { get; private set; }
 		public int Height { get; private set; }
-		public TextureFilterMode Filter { get; private set; }
 
 		public Texture2D(int width, int height, bool mipmap, PixelFormat format, PixelBufferOption option)
 		{
@@ -44,17 +43,13 @@ namespace Sce.PlayStation.Core.Graphics
 
 		public void SetFilter(TextureFilterMode filter)
 		{
-			Filter = filter;
 		}
 	}
 
 	public class FrameBuffer
 	{
-		public Texture2D ColorTarget { get; private set; }
-
 		public void SetColorTarget(Texture2D target, int level)
 		{
-			ColorTarget = target;
 		}
 
 		public void SetDepthTarget(Texture2D target)
@@ -65,13 +60,6 @@ namespace Sce.PlayStation.Core.Graphics
 	public class GraphicsContext
 	{
 		public FrameBuffer Screen { get; } = new FrameBuffer();
-		public FrameBuffer FrameBuffer { get; private set; }
-		public Vector4 ClearColor { get; private set; }
-
-		public GraphicsContext()
-		{
-			FrameBuffer = Screen;
-		}
 
 		/// <summary>
 		/// The handheld's screen, 960 by 544.
@@ -83,12 +71,10 @@ namespace Sce.PlayStation.Core.Graphics
 
 		public void SetClearColor(Vector4 color)
 		{
-			ClearColor = color;
 		}
 
 		public void SetFrameBuffer(FrameBuffer buffer)
 		{
-			FrameBuffer = buffer;
 		}
 
 		public void SwapBuffers()

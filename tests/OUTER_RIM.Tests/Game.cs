@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -168,18 +167,6 @@ namespace OUTER_RIM.Tests
 			{
 				Assert.True(i < max, "gave up waiting");
 				Play(buttons);
-			}
-		}
-
-		/// <summary>
-		/// Presses the button again and again until done.
-		/// </summary>
-		public void PressUntil(string button, Func<bool> done, int max = 100)
-		{
-			for (int i = 0; !done(); i++)
-			{
-				Assert.True(i < max, "gave up pressing " + button);
-				Press(button);
 			}
 		}
 

@@ -73,9 +73,9 @@ namespace EntityEngine
 
 			// Player bullet collides with enemy test
 			foreach (Entity e2 in wo.playerBullets) {
-				if (e.instersects (e2)) {
+				if (!e2.dead && !e.dead && e.instersects (e2)) {
 					// dammage serves as the enemy's hit points and the bullet's power; each bullet
-					// is spent on its first hit.
+					// is spent on its first hit, and a dead enemy takes no more.
 					e.dammage -= e2.dammage;
 					if (e.dammage <= 0) {
 						wo.console.playExplosion ();

@@ -210,8 +210,8 @@ namespace EntityEngine
 			//Check it against armor layer (for collision!)
 			int tx, ty;
 			// Player position is turned into a tile cell relative to the ship's top-left.
-			tx = (int) (wo.player_ship.x - e.x) / 8;
-			ty = (int) (wo.player_ship.y - e.y) / 8;
+			tx = (int) Math.Floor((wo.player_ship.x - e.x) / 8);
+			ty = (int) Math.Floor((wo.player_ship.y - e.y) / 8);
 			
 			// Cells outside 0 to 19 by 0 to 17 would overrun the arrays.
 			if(tx < 0 ||
@@ -233,15 +233,17 @@ namespace EntityEngine
 			//Check player bullets against armor and turret layers
 			foreach(Entity w in wo.playerBullets)
 			{
-				tx = (int) (w.x - e.x) / 8;
-			    ty = (int) (w.y - e.y) / 8;
+				tx = (int) Math.Floor((w.x - e.x) / 8);
+			    ty = (int) Math.Floor((w.y - e.y) / 8);
 			    
-			    if(tx < 0 ||
+			    // A bullet spent this frame on another enemy hits nothing more.
+			    if(w.dead ||
+			       tx < 0 ||
 			       ty < 0 ||
 			       tx > 19 ||
 			       ty > 17)
 			       {
-			    	//OUT OF BOUNDS, DO NOTHING
+			    	//SPENT OR OUT OF BOUNDS, DO NOTHING
 			    }else{
 				    // Armour shields turrets: a bullet in a cell with armour hits only the armour.
 				    if(armor[tx, ty] > 0 && 

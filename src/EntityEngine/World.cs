@@ -1102,7 +1102,7 @@ namespace EntityEngine
 			int dammage = scene*5;
 			int space = scene*2;
 			
-			if(currentFrameType>8 && currentFrameType<14) {
+			if(currentFrameType>7 && currentFrameType<13) {
 				if(r.Next(2)==1) {
 					Entity be = new Entity(16,16);
 					be.tilex=43;

@@ -297,6 +297,8 @@ namespace OUTER_RIM
 							console.fadeToBlack();
 							world.state = World.STATE_SPLASH;
 							world.fadefrom = true;
+							timer = 0;
+							console.playTitleMusic();
 						}
 						break;
 					}

@@ -70,9 +70,12 @@ namespace OUTER_RIM
 		}
 
 		private void undoLastWord(){
+			int whole = len;
 			do{
 				len--;
-			}while(text[start+len] != ' ');
+			}while(len > 0 && text[start+len] != ' ');
+			// A word wider than the line has no space before it to go back to, so it keeps the line.
+			if(len == 0) len = whole;
 		}
 
 		private String NextPage(World wo){

@@ -59,9 +59,12 @@ namespace OUTER_RIM
 		}
 		
 		private void undoLastWord(){
+			int whole = len;
 			do{
 				len--;
-			}while(text[start+len] != ' ' && text[start+len] != '\n'); 
+			}while(len > 0 && text[start+len] != ' ' && text[start+len] != '\n'); 
+			// A word wider than the line keeps the line, even after a newline.
+			if(len == 0) len = whole;
 		}
 		
 		private String NextPage(World wo){

@@ -70,11 +70,13 @@ namespace OUTER_RIM
 
 		private void undoLastWord()
 		{
-			// Steps back to the previous space; it assumes the page holds one, so a single word
-			// wider than the box would run past start.
+			// Steps back to the previous space; a single word wider than the box keeps the page.
+			int whole = len;
 			do {
 				len--;
-			}while(text[start + len] != ' ');
+			}while(len > 0 && text[start + len] != ' ');
+			if (len == 0)
+				len = whole;
 		}
 
 		/// <summary>

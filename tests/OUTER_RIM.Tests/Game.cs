@@ -283,7 +283,8 @@ namespace OUTER_RIM.Tests
 		public void Dispose()
 		{
 			feed.lines.Add(null);
-			thread.Join();
+			// A game caught in an endless loop is left behind rather than holding the run.
+			thread.Join(TimeSpan.FromSeconds(30));
 			UIContainer.getContainer().flush();
 		}
 	}

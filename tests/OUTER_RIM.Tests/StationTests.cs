@@ -290,6 +290,33 @@ namespace OUTER_RIM.Tests
 		}
 
 		[Fact]
+		public void AWordWiderThanItsBoxKeepsALineOfItsOwn()
+		{
+			using Game game = Game.InStation(2);
+			string word = "SUPERCALIFRAGILISTICEXPIALIDOCIOUSBLASTER";
+			game.Talk(World.EVENT_TALK_SHOP_R);
+			game.Read();
+			game.Choose("Craft weapons");
+			World.InventoryItem recipe = game.world.crafts[0];
+			recipe.name = word;
+			recipe.description = word + " " + word;
+			recipe.toCraft[0].name = word;
+			game.world.player_money = 200;
+			foreach (World.InventoryItem part in recipe.toCraft)
+				game.world.addToInventory(game.world.all[part.id].dupe(part.count));
+			game.Play("");
+			game.Press("Cross");
+			game.Choose("Details");
+			Assert.StartsWith("craft requirements,\n" + word + " x 10", game.Text);
+			game.Press("Cross");
+			game.Press("Cross");
+			game.Choose("Craft");
+			Assert.Equal("You made the '" + word + "'.", game.Text);
+			game.Read();
+			Assert.IsType<CraftTable>(game.Top);
+		}
+
+		[Fact]
 		public void BazExplainsEachTopic()
 		{
 			using Game game = Game.InStation(0);

@@ -39,7 +39,7 @@ namespace EntityEngine
 			this.count = count;
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// Fires once per press, not while held.
 			if(Input2.GamePad0.Cross.Press || Input2.GamePad0.Triangle.Press)

@@ -6,7 +6,7 @@ namespace EntityEngine
 {
 	public class BlasterGunBehaviour : Behaviour
 	{
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			if(Input2.GamePad0.Cross.Press || Input2.GamePad0.Triangle.Press)
 			{

@@ -18,7 +18,7 @@ namespace EntityEngine
 			this.type = type;
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			count++;
 			

@@ -23,7 +23,7 @@ namespace EntityEngine
 			this.escapeAfter = escapeAfter;
 		}
 
-		public void Perform(Entity e, World wo, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World wo, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// The modes are exclusive in this order; moveToCenter steps 1 pixel a frame and only
 			// clears on an exact match, so y must be whole.
@@ -63,7 +63,7 @@ namespace EntityEngine
 
 			// Remove off screen enitities
 			if (e.x < -64 || e.x > wo.console.width + 64) {
-				ler.Add (e);
+				removeEntity.Add (e);
 			}
 
 			// Player collides with enemy test
@@ -79,7 +79,7 @@ namespace EntityEngine
 					e.dammage -= e2.dammage;
 					if (e.dammage <= 0) {
 						wo.console.playExplosion ();
-						ler.Add (e);
+						removeEntity.Add (e);
 						e.dead = true;
 						wo.explosion (e);
 						// A one in six chance to drop a resource.

@@ -8,14 +8,14 @@ namespace EntityEngine
 		{
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// The entity explodes and is removed when it touches the player.
 			if(e.instersects(w.player_ship))
 			{
 				w.playerShipCollision();
 				w.explosion(e);
-				ler.Add(e);
+				removeEntity.Add(e);
 			}
 		}
 	}

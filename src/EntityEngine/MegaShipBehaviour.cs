@@ -84,7 +84,7 @@ namespace EntityEngine
 			return false;
 		}
 		
-		public void Perform(Entity e, World wo, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World wo, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			if(e.dead)
 			{
@@ -100,7 +100,7 @@ namespace EntityEngine
 				
 				// Removed once it sinks past the screen bottom.
 				if(e.y > wo.console.height)
-				    ler.Add(e);
+				    removeEntity.Add(e);
 				
 				for(int i = 0; i < 20; i ++)
 				    for(int j = 0; j < 18; j ++)

@@ -15,7 +15,7 @@ namespace EntityEngine
 			this.type = type;
 		}
 
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			e.x -= w.movementRate;
 
@@ -25,7 +25,7 @@ namespace EntityEngine
 				w.playerShipCollision();
 
 			if(e.x <= -20 * 8)
-				ler.Add(e);
+				removeEntity.Add(e);
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace EntityEngine
 			translate = true;
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// Phase advances every frame, even in fixed-offset mode.
 			period += circleSpd;

@@ -18,7 +18,7 @@ namespace EntityEngine
 				w.isObsStation ((int)(x + 4) / 8, (int)(y + 4) / 8);
 		}
 
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			bool up = Input2.GamePad0.Up.Down;
 			bool down = Input2.GamePad0.Down.Down;

@@ -7,7 +7,7 @@ namespace EntityEngine
 	public class PlayerShipBehaviour : Behaviour
 	{
 		
-		public  void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler) {
+		public  void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity) {
 			bool up = Input2.GamePad0.Up.Down;
 			bool down = Input2.GamePad0.Down.Down;
 			bool left = Input2.GamePad0.Left.Down;

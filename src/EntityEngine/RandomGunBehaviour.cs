@@ -18,7 +18,7 @@ namespace EntityEngine
 			counter = rate;
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			if(Input2.GamePad0.Circle.Down || Input2.GamePad0.Square.Down)
 			{

@@ -13,18 +13,18 @@ namespace EntityEngine
 			this.count = count;
 		}
 	
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			e.x -= 0.5f;
 		
-			// Leaving the left edge and being collected in one frame adds it to ler twice.
+			// Leaving the left edge and being collected in one frame adds it to removeEntity twice.
 			if(e.x < -8)
-			   ler.Add(e);
+			   removeEntity.Add(e);
 			
 			if(e.instersects(w.player_ship))
 			{
 				w.console.playCollect();
-				ler.Add(e);
+				removeEntity.Add(e);
 				// type indexes w.all; the item is copied with the given count.
 				w.addToInventory(w.all[type].dupe(count));
 				w.lastResourceName = w.all[type].name;

@@ -12,7 +12,7 @@ namespace EntityEngine
 		{
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// First shot after 61 frames, then every 61.
 			if(time-- == 0)

@@ -12,7 +12,7 @@ namespace EntityEngine
 		{
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// Fires every 41 frames at the player's position.
 			if(time-- == 0)

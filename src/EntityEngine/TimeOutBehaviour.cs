@@ -11,11 +11,11 @@ namespace EntityEngine
 			this.frames = frames;
 		}
 
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// Queued for removal once the given number of frames has passed.
 			if(--frames <= 0)
-				ler.Add(e);
+				removeEntity.Add(e);
 		}
 	}
 }

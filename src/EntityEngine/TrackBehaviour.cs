@@ -22,13 +22,13 @@ namespace EntityEngine
 			this.spd = spd;
 		}
 		
-		public void Perform(Entity e, World wo, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World wo, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			//Check if dead
 			if(e.dead)
 			{
 				// A dead entity is queued for removal but still moves this frame.
-				ler.Add(e);
+				removeEntity.Add(e);
 				wo.explosion(e);
 			}
 			

@@ -17,7 +17,7 @@ namespace EntityEngine
 			this.decay = decay;
 		}
 		
-		public void Perform(Entity e, World wo, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World wo, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			e.x += e.xv;
 			e.y += e.yv;
@@ -53,7 +53,7 @@ namespace EntityEngine
 			if (e.dead || (osd && (e.x > ox + w || e.x + e.w < ox || e.y > oy + h || e.y + e.h < oy))) {							// Removes off screen entities from game.
 				// Appended to the removal list rather than removed here, so the caller's entity
 				// loop is not modified during iteration.
-				ler.Add (e);
+				removeEntity.Add (e);
 			}
 		}
 	}

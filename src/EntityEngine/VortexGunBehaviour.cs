@@ -18,7 +18,7 @@ namespace EntityEngine
 			this.reactor = reactor;
 		}
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			if(Input2.GamePad0.Cross.Press || Input2.GamePad0.Triangle.Press)
 			{
@@ -54,7 +54,7 @@ namespace EntityEngine
 	{
 		int time = 20;
 		
-		public void Perform(Entity e, World w, List<Behaviour> lbr, List<Entity> ler)
+		public void Perform(Entity e, World w, List<Behaviour> removeBehaviour, List<Entity> removeEntity)
 		{
 			// Drifts back 1 against xv each frame, and cycles tiles 2 to 4.
 			e.x --;
@@ -65,7 +65,7 @@ namespace EntityEngine
 			
 			// Removed on the 21st frame after spawn.
 			if(time-- == 0)
-			   ler.Add(e);
+			   removeEntity.Add(e);
 		}
 	}
 }

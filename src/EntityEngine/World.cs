@@ -199,7 +199,7 @@ namespace EntityEngine
 		public int xoffset = 0;
 		public int yoffset = 0;
 		public int frames = 0;
-		public int state = 7;
+		public int state = STATE_BOOT;
 		public int introPart = 0;
 
 		public int credsForMission = 0;
@@ -354,7 +354,7 @@ namespace EntityEngine
 		public void newGame() {
 			missionPos = 0;
 			missionString = null;
-			missionID = -1;
+			missionID = NO_MISSION;
 			manToCraftPosition();
 			inventory = new List<InventoryItem>();
 			player_money = 0;
@@ -381,7 +381,7 @@ namespace EntityEngine
 
 		public int missionPos = 0;
 		public string missionString = null;
-		public int missionID = -1;
+		public int missionID = NO_MISSION;
 
 		private string[,] missions = {
 			{"Explore the asteroid belt.", "This is an easy one.\nHead out into the asteroid belt and nose around for a while.\nGrab some resources if you see them.\nThere should be no enemy ships in the area.", "AAAEAAAEAAE"},
@@ -421,7 +421,7 @@ namespace EntityEngine
 				fadefrom = true;
 				console.stopMusic();
 				console.playSuccess();
-				state = 5;
+				state = STATE_GAME_ARRIVE_STATION;
 				player_ship.x = -32;
 				player_ship.y = 77;
 				player_ship.flash = false;
@@ -463,7 +463,7 @@ namespace EntityEngine
 
 				if(scene==8 && missionID==65) {
 					scene = 9;
-					handle(213,0,this);
+					handle(EVENT_WIN_GAME,0,this);
 					complete = true;
 				}
 				int reward = credsForMission;
@@ -472,12 +472,12 @@ namespace EntityEngine
 				}
 
 				player_money += reward;
-				if(missionID!=-1) {
+				if(missionID!=NO_MISSION) {
 					int ind = ((missionID/10)-1)*5+((missionID-1)%5);
 					Console.WriteLine("finished mission: "+ind);
 					missionLog[ind] = true;
 				}
-				missionID = -1;
+				missionID = NO_MISSION;
 				return true;
 			} else if(missionPos==missionString.Length && enemy.Count>0) {
 				return false;
@@ -544,7 +544,7 @@ namespace EntityEngine
 				}
 			}
 			missionString += "E";
-			missionID = -1;
+			missionID = NO_MISSION;
 		}
 
 		public void manToCraftPosition() {
@@ -628,23 +628,23 @@ namespace EntityEngine
 
 		public void handle(int command, int val, World w) {
 			switch(command) {
-				case 200:
+				case EVENT_INTRO_PAGE1:
 					introPart = 1;
 					UIContainer.getContainer().push(new TextBox(Dialogue.introText[1], 0, 112,20,4,this,EVENT_INTRO_PAGE2));
 					break;
-				case 201:
+				case EVENT_INTRO_PAGE2:
 					introPart = 2;
 					UIContainer.getContainer().push(new TextBox(Dialogue.introText[2], 0, 112,20,4,this,EVENT_INTRO_PAGE3));
 					break;
-				case 202:
+				case EVENT_INTRO_PAGE3:
 					introPart = 3;
 					UIContainer.getContainer().push(new TextBox(Dialogue.introText[3], 0, 112,20,4,this,EVENT_INTRO_PAGE4));
 					break;
-				case 203:
+				case EVENT_INTRO_PAGE4:
 					introPart = 4;
 					UIContainer.getContainer().push(new TextBox(Dialogue.introText[4], 0, 112,20,4,this,EVENT_INTRO_PAGE5));
 					break;
-				case 204:
+				case EVENT_INTRO_PAGE5:
 					introPart = 5;
 					UIContainer.getContainer().push(new TextBox(Dialogue.introText[5], 0, 112,20,4,this,EVENT_BEGIN_GAME));
 					break;
@@ -654,14 +654,14 @@ namespace EntityEngine
 				case EVENT_QUIT_GAME:
 					newGame();
 					console.playTitleMusic();
-					state = 8;
+					state = STATE_SPLASH;
 					break;
-				case 209: // abandon mission
+				case EVENT_ABANDON_MISSION:
 					fadefrom = true;
 					UIContainer.getContainer().flush();
 					console.pfail();
 					console.crazyFadeToBlack();
-					state = 2;
+					state = STATE_GAME_STATION;
 
 					long loss = player_money/10;
 					player_money -= loss;
@@ -671,8 +671,8 @@ namespace EntityEngine
 					player_man.y = 70;
 					console.playStationMusic();
 					break;
-				case 133:
-					state = 1;
+				case EVENT_NEW_GAME:
+					state = STATE_GAME_INTRO;
 					console.fadeToBlack();
 					fadefrom = true;
 					UIContainer.getContainer().flush();
@@ -682,14 +682,14 @@ namespace EntityEngine
 					break;
 				case EVENT_BE_AT_STATION:
 					console.fadeToBlack();
-					state = 2;
+					state = STATE_GAME_STATION;
 					fadefrom = true;
 					player_man.x = 464; 
 					player_man.y = 720;
 					console.playStationMusic();
 					break;
 				case EVENT_WIN_GAME:
-					state = 9;
+					state = STATE_GAME_WIN;
 					fadefrom = true;
 					UIContainer.getContainer().flush();
 					UIContainer.getContainer().push(new TextBox(Dialogue.winText, 0, 112,20,4,this,EVENT_BE_AT_STATION));
@@ -700,11 +700,11 @@ namespace EntityEngine
 					console.playStationMusic();
 					newGame();
 					scene = 0;
-					state = 2;
+					state = STATE_GAME_STATION;
 					console.fadeToBlack();
 					fadefrom = true;
 					UIContainer.getContainer().flush();
-					inventory.Add(all[140].dupe());
+					inventory.Add(all[ITEM_BASIC_CANNON].dupe());
 					inventory[0].equiped = true;
 					break;
 				case EVENT_SHOW_BUTTONS:
@@ -715,17 +715,17 @@ namespace EntityEngine
 					if(!Storage.loadSavedData(this)) {
 						UIContainer.getContainer().push(new NamedTextBox("Oops...","Your save file is missing or corrupt!\nTry starting a new game..",0,console.height-32,18,4,this));
 					} else {
-						state = 2;
+						state = STATE_GAME_STATION;
 						console.fadeToBlack();
 						fadefrom = true;
 						UIContainer.getContainer().flush();
 						console.playStationMusic();
 					}
 					break;
-				case 208: // close the UI
+				case EVENT_JUST_POP: // close the UI
 					UIContainer.getContainer().pop();
 					break;
-				case 0: // Sally next to pod
+				case EVENT_LEAVE_STATION: // Sally next to pod
 					if(missionString==null) {
 						UIContainer.getContainer().push(new NamedTextBox("Sally","You don't have a flight plan in your computer,\ngo talk to one of the boys at mission control.",0, console.height-32,18,4,this));
 					} else {
@@ -743,7 +743,7 @@ namespace EntityEngine
 						
 						obs.Clear();
 						
-						state = 4;
+						state = STATE_GAME_LEAVE_STATION;
 						player_ship.x = 40;
 						player_ship.y = 83;
 						movement = 100;
@@ -774,49 +774,49 @@ namespace EntityEngine
 						}
 					}
 					break;
-				case 1: // sally talk
+				case EVENT_TALK_ENGINEER: // sally talk
 					if(crashed) {
 						crashed= false;
 						UIContainer.getContainer().push(new NamedTextBox("Sally","You took a pretty bad hit out there but I've managed to fix the shuttle up. Be more careful next time.",0, console.height-32,18,4,this));
 					} else
 						UIContainer.getContainer().push(new NamedTextBox("Sally",Dialogue.getDialogueByLevel(Dialogue.sally,scene,this),0,console.height-32,18,4,this));
 					break;
-				case 2: // rob talks
+				case EVENT_TALK_SHOP_L: // rob talks
 					UIContainer.getContainer().push(new NamedTextBox("Rob",Dialogue.getDialogueByLevel(Dialogue.rob,scene,this),0,console.height-32,18,4,this,(scene>=2)?EVENT_SHOW_BS:-1));
 					break;
-				case 3: // Glorvib talks
+				case EVENT_TALK_SHOP_R: // Glorvib talks
 					UIContainer.getContainer().push(new NamedTextBox("Glorvib",Dialogue.getDialogueByLevel(Dialogue.glorvib,scene,this),0,console.height-32,18,4,this,(scene>=2)?EVENT_SHOW_WC:-1));
 					break;
-				case 4: // Cptn Vee talks
+				case EVENT_TALK_CPTN: // Cptn Vee talks
 					UIContainer.getContainer().push(new NamedTextBox("Cptn Vee",Dialogue.getDialogueByLevel(Dialogue.cptn,scene,this),0,console.height-32,18,4,this));
 					if(scene==0) scene=1;
 					if(scene==2) scene=3;
 					break;
-				case 5: // Thom talks
+				case EVENT_TALK_QUEST_U: // Thom talks
 					UIContainer.getContainer().push(new NamedTextBox("Thom",Dialogue.getDialogueByLevel(Dialogue.thom,scene,this),0,console.height-32,18,4,this,(scene<3&&scene!=1)?-1:EVENT_SHOW_MISSION_TIERS));
 					break;
-				case 6: // dave talks
+				case EVENT_TALK_QUEST_D: // dave talks
 					if(scene<3) {
 						UIContainer.getContainer().push(new NamedTextBox("Dave",Dialogue.getDialogueByLevel(Dialogue.dave,scene,this),0,console.height-32,18,4,this));
 					} else if(scene >= 3 && isFullGame()) {
-						UIContainer.getContainer().push(new NamedTextBox("Dave",Dialogue.getDialogueByLevel(Dialogue.dave,scene,this),0,console.height-32,18,4,this,143));
+						UIContainer.getContainer().push(new NamedTextBox("Dave",Dialogue.getDialogueByLevel(Dialogue.dave,scene,this),0,console.height-32,18,4,this,EVENT_RANDOM_FLIGHT));
 					} else {
 						UIContainer.getContainer().push(new NamedTextBox("Dave","Custom Flight Plans are only available in the full game.\nWould you like to unlock the full game?",0,console.height-32,18,4,this,EVENT_UNLOCK_GAME,2));
 					}
 					break;
-				case 7: // Roland talks
+				case EVENT_TALK_PERSON_A: // Roland talks
 					UIContainer.getContainer().push(new NamedTextBox("Roland",Dialogue.getDialogueByLevel(Dialogue.roland,scene,this),0,console.height-32,18,4,this));
 					break;
-				case 8: // Yuto talks
+				case EVENT_TALK_PERSON_B: // Yuto talks
 					UIContainer.getContainer().push(new NamedTextBox("Yuto",Dialogue.getDialogueByLevel(Dialogue.yuto,scene,this),0,console.height-32,18,4,this));
 					break;
-				case 9: // Stephen talks
+				case EVENT_TALK_PERSON_C: // Stephen talks
 					UIContainer.getContainer().push(new NamedTextBox("Stephen",Dialogue.getDialogueByLevel(Dialogue.stephen,scene,this),0,console.height-32,18,4,this));
 					break;
-				case 10: // Nick talks
+				case EVENT_TALK_PERSON_D: // Nick talks
 					UIContainer.getContainer().push(new NamedTextBox("Nick",Dialogue.getDialogueByLevel(Dialogue.nick,scene,this),0,console.height-32,18,4,this));
 					break;
-				case 11: // Baz talks
+				case EVENT_TALK_PERSON_E: // Baz talks
 					UIContainer.getContainer().push(new NamedTextBox("Baz","If you need some help I'm the man to talk to...",0,console.height-32,18,4,this,EVENT_HELP_MENU,0));
 					break;
 
@@ -859,23 +859,23 @@ namespace EntityEngine
 						UIContainer.getContainer().push(new NamedTextBox("Baz","Megaships are powerful alien ships that appear rarely.\nThey have cannons which you must destroy in order to defeat them and armor that protects those cannons.\nEach megaship is different so try different weapons and tactics...\ngood luck!",0,console.height-32,18,4,this));
 					}
 					break;
-				case 12: // locked door
+				case EVENT_USE_DOOR: // locked door
 					UIContainer.getContainer().push(new TextBox("This door is locked.",0,console.height-32,18,4,this));
 					break;
-				case 13: // your door
+				case EVENT_YOUR_DOOR: // your door
 					UIContainer.getContainer().push(new NamedTextBox("Door",Dialogue.getDialogueByLevel(Dialogue.door,scene,this),0,console.height-32,18,4,this,scene>=3? EVENT_SAVE_PROMPT : -1));
 					break;
-				case 14: // game
+				case EVENT_MACHINE: // game
 					UIContainer.getContainer().push(new TextBox("Some sort of game machine.\nYou don't have time for this!",0,console.height-32,18,4,this));
 					break;
-				case 129: // inventory
+				case EVENT_SHOW_INVENTORY:
 					if(val==0)
 						UIContainer.getContainer().push(new Inventory());
 					if(val==1)
 						UIContainer.getContainer().flush();
 					break;
 				
-				case 130:	// shop
+				case EVENT_SHOW_SHOP:
 					repopulateStores();
 					UIContainer.getContainer().flush();
 					if(val==1) {
@@ -894,7 +894,7 @@ namespace EntityEngine
 						UIContainer.getContainer().push(new Sell());
 					break;
 				
-				case 206:	// crafting
+				case EVENT_SHOW_CRAFTING:
 					repopulateStores();
 					UIContainer.getContainer().flush();
 					if(val==1)
@@ -909,23 +909,23 @@ namespace EntityEngine
 					}
 					break;
 				
-				case 131: // wc
+				case EVENT_SHOW_WC: // wc
 					OptionsList ol = new OptionsList(this);
-					ol.AddOption("Craft weapons",206,1);
-					ol.AddOption("Craft Drones",206,2);
-					ol.AddOption("Nothing",206,0);
+					ol.AddOption("Craft weapons",EVENT_SHOW_CRAFTING,1);
+					ol.AddOption("Craft Drones",EVENT_SHOW_CRAFTING,2);
+					ol.AddOption("Nothing",EVENT_SHOW_CRAFTING,0);
 					UIContainer.getContainer().push(ol);
 					break;
-				case 132: // bs
+				case EVENT_SHOW_BS: // bs
 					OptionsList ol2 = new OptionsList(this);
-					ol2.AddOption("Buy Items",130,1);
-					ol2.AddOption("Buy Weapons",130,2);
-					ol2.AddOption("Buy Drones",130,3);
-					ol2.AddOption("Sell",130,4);
-					ol2.AddOption("Nothing",130,0);
+					ol2.AddOption("Buy Items",EVENT_SHOW_SHOP,1);
+					ol2.AddOption("Buy Weapons",EVENT_SHOW_SHOP,2);
+					ol2.AddOption("Buy Drones",EVENT_SHOW_SHOP,3);
+					ol2.AddOption("Sell",EVENT_SHOW_SHOP,4);
+					ol2.AddOption("Nothing",EVENT_SHOW_SHOP,0);
 					UIContainer.getContainer().push(ol2);
 					break;
-				case 135: // save prompt
+				case EVENT_SAVE_PROMPT:
 					if(val==3) {
 						UIContainer.getContainer().pop();
 					} else if(val==1) {
@@ -951,7 +951,7 @@ namespace EntityEngine
 						UIContainer.getContainer().push(ij);
 					}
 					break;
-				case 137: // show mission tiers
+				case EVENT_SHOW_MISSION_TIERS:
 					OptionsList opt = new OptionsList(this);
 					opt.AddOption("Mission Tier 1",EVENT_SHOW_MISSIONS,1);
 					if(isFullGame()) {
@@ -972,16 +972,16 @@ namespace EntityEngine
 					console.playSuccess();
 					UIContainer.getContainer().push(new TextBox("FULL GAME UNLOCKED!!!", 0, 100,18,3,w));
 					break;
-				case 143: // dave random flight plans
+				case EVENT_RANDOM_FLIGHT: // dave random flight plans
 					OptionsList opt2 = new OptionsList(this);
-					opt2.AddOption("Short flight",144,1);
-					opt2.AddOption("medium flight",144,2);
-					opt2.AddOption("long flight",144,3);
-					opt2.AddOption("Explain...",144,4);
-					opt2.AddOption("cancel",144,0);
+					opt2.AddOption("Short flight",EVENT_RANDOM_CHOOSE,1);
+					opt2.AddOption("medium flight",EVENT_RANDOM_CHOOSE,2);
+					opt2.AddOption("long flight",EVENT_RANDOM_CHOOSE,3);
+					opt2.AddOption("Explain...",EVENT_RANDOM_CHOOSE,4);
+					opt2.AddOption("cancel",EVENT_RANDOM_CHOOSE,0);
 					UIContainer.getContainer().push(opt2);
 					break;
-				case 144: // dave random flight plans choice
+				case EVENT_RANDOM_CHOOSE: // dave random flight plans choice
 					UIContainer.getContainer().flush();
 					string text = "you're a strange one...";
 					if(val==0)
@@ -1007,19 +1007,19 @@ namespace EntityEngine
 					UIContainer.getContainer().push(new NamedTextBox("Dave",text,0,console.height-32,18,4,this));
 					break;
 				
-				case 138: // mission tiers
+				case EVENT_SHOW_MISSIONS: // mission tiers
 					if(val==7) {
 						UIContainer.getContainer().pop();
 					} else if(val >= 1 && val<7) {
 						OptionsList opt3 = new OptionsList(this);
 						if(scene==1) {
-							opt3.AddOption(missions[0,0],139,11);
+							opt3.AddOption(missions[0,0],EVENT_SHOW_MISSION_DETAILS,FIRST_MISSION);
 						} else {
 							for(int i=0;i<5;i++) {
-								opt3.AddOption(missions[((val-1)*5)+i,0]+(missionLog[((val-1)*5)+i]? " #" : ""),139,10*val+i+1);
+								opt3.AddOption(missions[((val-1)*5)+i,0]+(missionLog[((val-1)*5)+i]? " #" : ""),EVENT_SHOW_MISSION_DETAILS,10*val+i+1);
 							}
 						}
-						opt3.AddOption("Cancel",139,0);
+						opt3.AddOption("Cancel",EVENT_SHOW_MISSION_DETAILS,0);
 						UIContainer.getContainer().push(opt3);
 					}
 					break;
@@ -1045,27 +1045,27 @@ namespace EntityEngine
 					}
 					break;
 				
-				case 139: // mission info
+				case EVENT_SHOW_MISSION_DETAILS: // mission info
 					if(val==0) {
 						UIContainer.getContainer().pop();
 					} else {
 						int x = (val/10)-1;
 						int y = (val%10)-1;
-						UIContainer.getContainer().push(new NamedTextBox("Thom",missions[x*5+y,1]+"" ,0,console.height-32,18,4,this,140,val));
+						UIContainer.getContainer().push(new NamedTextBox("Thom",missions[x*5+y,1]+"" ,0,console.height-32,18,4,this,EVENT_SELECT_MISSION,val));
 					}
 					break;
 					
-				case 140: // start mission dialog
+				case EVENT_SELECT_MISSION: // start mission dialog
 					OptionsList opt44 = new OptionsList(this);
-					opt44.AddOption("TAKE MISSION",141,val);
-					opt44.AddOption("CANCEL",141,0);
+					opt44.AddOption("TAKE MISSION",EVENT_CONFIRM_MISSION,val);
+					opt44.AddOption("CANCEL",EVENT_CONFIRM_MISSION,0);
 					UIContainer.getContainer().push(opt44);
 					break;
 					
-				case 141: // start mission
+				case EVENT_CONFIRM_MISSION: // start mission
 					UIContainer.getContainer().flush();
 					if(val==0) {
-						UIContainer.getContainer().push(new NamedTextBox("Thom","That sound too tough?\nOK\nAnything else I can do for you?",0,console.height-32,18,4,this, 137));
+						UIContainer.getContainer().push(new NamedTextBox("Thom","That sound too tough?\nOK\nAnything else I can do for you?",0,console.height-32,18,4,this, EVENT_SHOW_MISSION_TIERS));
 					} else {
 						missionID = val;
 						credsForMission = val*scene;

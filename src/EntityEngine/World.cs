@@ -708,8 +708,8 @@ namespace EntityEngine
 					inventory[0].equiped = true;
 					break;
 				case EVENT_SHOW_BUTTONS:
-					var ijk = new ListBox("In menus,\n\n& select\n* back\n\nIn space station,\n\n& interact\n* run\n\nIn space,\n\n& fire cannons\n* fire automatic weapons",8,8,ITEM_UNKNOWN_METAL,ITEM_BLAST_CHAMBER,this);
-					UIContainer.getContainer().push(ijk);
+					var buttons = new ListBox("In menus,\n\n& select\n* back\n\nIn space station,\n\n& interact\n* run\n\nIn space,\n\n& fire cannons\n* fire automatic weapons",8,8,18,16,this);
+					UIContainer.getContainer().push(buttons);
 					break;
 				case EVENT_LOAD:
 					if(!Storage.loadSavedData(this)) {
@@ -767,9 +767,9 @@ namespace EntityEngine
 						hasOGun = false;
 						hasXGun = false;
 
-						foreach(InventoryItem bib in inventory) {
-							if(bib.equiped) {
-								createEquipment(player_ship,bib.id);
+						foreach(InventoryItem item in inventory) {
+							if(item.equiped) {
+								createEquipment(player_ship,item.id);
 							}
 						}
 					}
@@ -826,16 +826,16 @@ namespace EntityEngine
 					}
 					if(val==0) {
 						UIContainer.getContainer().flush();
-						OptionsList bazq = new OptionsList(this);
-						bazq.AddOption("Items",EVENT_HELP_MENU,1);
-						bazq.AddOption("Weapons",EVENT_HELP_MENU,2);
-						bazq.AddOption("Drones",EVENT_HELP_MENU,3);
-						bazq.AddOption("Shopping",EVENT_HELP_MENU,4);
-						bazq.AddOption("Crafting",EVENT_HELP_MENU,5);
-						bazq.AddOption("Fighting",EVENT_HELP_MENU,6);
-						bazq.AddOption("Megaships",EVENT_HELP_MENU,7);	
-						bazq.AddOption("Nothing...",EVENT_HELP_MENU,123);
-						UIContainer.getContainer().push(bazq);
+						OptionsList helpTopics = new OptionsList(this);
+						helpTopics.AddOption("Items",EVENT_HELP_MENU,1);
+						helpTopics.AddOption("Weapons",EVENT_HELP_MENU,2);
+						helpTopics.AddOption("Drones",EVENT_HELP_MENU,3);
+						helpTopics.AddOption("Shopping",EVENT_HELP_MENU,4);
+						helpTopics.AddOption("Crafting",EVENT_HELP_MENU,5);
+						helpTopics.AddOption("Fighting",EVENT_HELP_MENU,6);
+						helpTopics.AddOption("Megaships",EVENT_HELP_MENU,7);	
+						helpTopics.AddOption("Nothing...",EVENT_HELP_MENU,123);
+						UIContainer.getContainer().push(helpTopics);
 					}
 					if(val==1) {
 						UIContainer.getContainer().push(new NamedTextBox("Baz","When you destroy a ship it may drop an item pod.\nCollect that item pod to earn an item.\nCheck items you've earned in your inventory.\nAccess your inventory by pressing start.\nItems can be used for crafting or sold for credits.",0,console.height-32,18,4,this));
@@ -917,13 +917,13 @@ namespace EntityEngine
 					UIContainer.getContainer().push(ol);
 					break;
 				case EVENT_SHOW_BS: // bs
-					OptionsList ol2 = new OptionsList(this);
-					ol2.AddOption("Buy Items",EVENT_SHOW_SHOP,1);
-					ol2.AddOption("Buy Weapons",EVENT_SHOW_SHOP,2);
-					ol2.AddOption("Buy Drones",EVENT_SHOW_SHOP,3);
-					ol2.AddOption("Sell",EVENT_SHOW_SHOP,4);
-					ol2.AddOption("Nothing",EVENT_SHOW_SHOP,0);
-					UIContainer.getContainer().push(ol2);
+					OptionsList shopMenu = new OptionsList(this);
+					shopMenu.AddOption("Buy Items",EVENT_SHOW_SHOP,1);
+					shopMenu.AddOption("Buy Weapons",EVENT_SHOW_SHOP,2);
+					shopMenu.AddOption("Buy Drones",EVENT_SHOW_SHOP,3);
+					shopMenu.AddOption("Sell",EVENT_SHOW_SHOP,4);
+					shopMenu.AddOption("Nothing",EVENT_SHOW_SHOP,0);
+					UIContainer.getContainer().push(shopMenu);
 					break;
 				case EVENT_SAVE_PROMPT:
 					if(val==3) {
@@ -944,11 +944,11 @@ namespace EntityEngine
 
 					}
 					else {
-						OptionsList ij = new OptionsList(this);
-						ij.AddOption("Save",EVENT_SAVE_PROMPT,1);
-						ij.AddOption("Rest",EVENT_SAVE_PROMPT,2);
-						ij.AddOption("Nothing",EVENT_SAVE_PROMPT,3);
-						UIContainer.getContainer().push(ij);
+						OptionsList restMenu = new OptionsList(this);
+						restMenu.AddOption("Save",EVENT_SAVE_PROMPT,1);
+						restMenu.AddOption("Rest",EVENT_SAVE_PROMPT,2);
+						restMenu.AddOption("Nothing",EVENT_SAVE_PROMPT,3);
+						UIContainer.getContainer().push(restMenu);
 					}
 					break;
 				case EVENT_SHOW_MISSION_TIERS:
@@ -973,13 +973,13 @@ namespace EntityEngine
 					UIContainer.getContainer().push(new TextBox("FULL GAME UNLOCKED!!!", 0, 100,18,3,w));
 					break;
 				case EVENT_RANDOM_FLIGHT: // dave random flight plans
-					OptionsList opt2 = new OptionsList(this);
-					opt2.AddOption("Short flight",EVENT_RANDOM_CHOOSE,1);
-					opt2.AddOption("medium flight",EVENT_RANDOM_CHOOSE,2);
-					opt2.AddOption("long flight",EVENT_RANDOM_CHOOSE,3);
-					opt2.AddOption("Explain...",EVENT_RANDOM_CHOOSE,4);
-					opt2.AddOption("cancel",EVENT_RANDOM_CHOOSE,0);
-					UIContainer.getContainer().push(opt2);
+					OptionsList flightLengths = new OptionsList(this);
+					flightLengths.AddOption("Short flight",EVENT_RANDOM_CHOOSE,1);
+					flightLengths.AddOption("medium flight",EVENT_RANDOM_CHOOSE,2);
+					flightLengths.AddOption("long flight",EVENT_RANDOM_CHOOSE,3);
+					flightLengths.AddOption("Explain...",EVENT_RANDOM_CHOOSE,4);
+					flightLengths.AddOption("cancel",EVENT_RANDOM_CHOOSE,0);
+					UIContainer.getContainer().push(flightLengths);
 					break;
 				case EVENT_RANDOM_CHOOSE: // dave random flight plans choice
 					UIContainer.getContainer().flush();
@@ -1011,16 +1011,16 @@ namespace EntityEngine
 					if(val==7) {
 						UIContainer.getContainer().pop();
 					} else if(val >= 1 && val<7) {
-						OptionsList opt3 = new OptionsList(this);
+						OptionsList missionList = new OptionsList(this);
 						if(scene==1) {
-							opt3.AddOption(missions[0,0],EVENT_SHOW_MISSION_DETAILS,FIRST_MISSION);
+							missionList.AddOption(missions[0,0],EVENT_SHOW_MISSION_DETAILS,FIRST_MISSION);
 						} else {
 							for(int i=0;i<5;i++) {
-								opt3.AddOption(missions[((val-1)*5)+i,0]+(missionLog[((val-1)*5)+i]? " #" : ""),EVENT_SHOW_MISSION_DETAILS,10*val+i+1);
+								missionList.AddOption(missions[((val-1)*5)+i,0]+(missionLog[((val-1)*5)+i]? " #" : ""),EVENT_SHOW_MISSION_DETAILS,10*val+i+1);
 							}
 						}
-						opt3.AddOption("Cancel",EVENT_SHOW_MISSION_DETAILS,0);
-						UIContainer.getContainer().push(opt3);
+						missionList.AddOption("Cancel",EVENT_SHOW_MISSION_DETAILS,0);
+						UIContainer.getContainer().push(missionList);
 					}
 					break;
 				
@@ -1056,10 +1056,10 @@ namespace EntityEngine
 					break;
 					
 				case EVENT_SELECT_MISSION: // start mission dialog
-					OptionsList opt44 = new OptionsList(this);
-					opt44.AddOption("TAKE MISSION",EVENT_CONFIRM_MISSION,val);
-					opt44.AddOption("CANCEL",EVENT_CONFIRM_MISSION,0);
-					UIContainer.getContainer().push(opt44);
+					OptionsList takeMission = new OptionsList(this);
+					takeMission.AddOption("TAKE MISSION",EVENT_CONFIRM_MISSION,val);
+					takeMission.AddOption("CANCEL",EVENT_CONFIRM_MISSION,0);
+					UIContainer.getContainer().push(takeMission);
 					break;
 					
 				case EVENT_CONFIRM_MISSION: // start mission
@@ -1081,16 +1081,16 @@ namespace EntityEngine
 		}
 
 		public void addOBS(int i) {
-			Entity both = new Entity(0,0);
+			Entity obstacle = new Entity(0,0);
 			
-			both.x = console.width;
-			both.y = 0;
+			obstacle.x = console.width;
+			obstacle.y = 0;
 			
 			OBSRenderer renderer = new OBSRenderer(i);
 			
-			both.addBehaviour(new OBSBehaviour(i));
-			both.addRenderer(renderer);
-			obs.Add(both);
+			obstacle.addBehaviour(new OBSBehaviour(i));
+			obstacle.addRenderer(renderer);
+			obs.Add(obstacle);
 			currentFrameType = i;
 		}
 		
@@ -1110,7 +1110,7 @@ namespace EntityEngine
 					be.frameMax = 1;
 					if(be.tiley==1) be.tilex += r.Next(2);
 					be.addRenderer(new AnimatedSpriteRenderer());
-					be.addBehaviour(new EnemyMovementBehaviour(false,false,false,-1));
+					be.addBehaviour(new EnemyMovementBehaviour(false,false,false,EnemyMovementBehaviour.ESCAPE_NEVER));
 					be.x = console.width+64;
 					be.y = r.Next(console.height-16);
 					be.xv = r.Next(3)+1.5f;
@@ -1121,7 +1121,7 @@ namespace EntityEngine
 					be.tiley=r.Next(2);
 					be.tilex = be.tilex + r.Next(2);
 					be.addRenderer(new SmallSpriteRenderer());
-					be.addBehaviour(new EnemyMovementBehaviour(false,false,false,-1));
+					be.addBehaviour(new EnemyMovementBehaviour(false,false,false,EnemyMovementBehaviour.ESCAPE_NEVER));
 					be.x = console.width+16;
 					be.y = r.Next(console.height-16);
 					be.xv = r.Next(3)+1.5f;
@@ -1140,13 +1140,13 @@ namespace EntityEngine
 						be.frameMax = 2;
 					}
 					be.addRenderer(new AnimatedSpriteRenderer());
-					bool ajq = r.Next(2)==0;
-					bool ajw = r.Next(2)==0;
-					bool ajr = r.Next(2)==0;
-					be.addBehaviour(new EnemyMovementBehaviour(ajw,ajr,ajq,40));
+					bool approachPlayer = r.Next(2)==0;
+					bool moveToCenter = r.Next(2)==0;
+					bool hover = r.Next(2)==0;
+					be.addBehaviour(new EnemyMovementBehaviour(moveToCenter,hover,approachPlayer,40));
 					be.x = console.width+64;
 					be.y = r.Next(console.height-16);
-					if(ajq) {
+					if(approachPlayer) {
 						be.x = console.width/2 + r.Next(console.width/2);
 						if(r.Next(2)==1) be.y = console.height+16;
 						else be.y = -16;
@@ -1157,119 +1157,119 @@ namespace EntityEngine
 				} else {
 					switch(r.Next(5)) {
 					case 0:
-						Entity be11 = new Entity(32,16);
-						be11.dammage = dammage;
-						be11.tilex=1;
-						be11.tiley=16;
-						be11.frameMax = 0;
-						be11.addRenderer(new LargeShipRenderer(2,1));
-						bool ajq11 = r.Next(2)==0;
-						bool ajw11 = r.Next(2)==0;
-						bool ajr11 = r.Next(2)==0;
-						be11.addBehaviour(new EnemyMovementBehaviour(ajw11,ajr11,ajq11,40));
-						be11.addBehaviour(new ShootForwardBehaviour());
-						be11.x = console.width+64;
-						be11.y = r.Next(console.height-16);
-						if(ajq11) {
-							be11.x = console.width/2 + r.Next(console.width/2);
-							if(r.Next(2)==1) be11.y = console.height+16;
-							else be11.y = -16;
+						Entity ship16 = new Entity(32,16);
+						ship16.dammage = dammage;
+						ship16.tilex=1;
+						ship16.tiley=16;
+						ship16.frameMax = 0;
+						ship16.addRenderer(new LargeShipRenderer(2,1));
+						bool approachPlayer16 = r.Next(2)==0;
+						bool moveToCenter16 = r.Next(2)==0;
+						bool hover16 = r.Next(2)==0;
+						ship16.addBehaviour(new EnemyMovementBehaviour(moveToCenter16,hover16,approachPlayer16,40));
+						ship16.addBehaviour(new ShootForwardBehaviour());
+						ship16.x = console.width+64;
+						ship16.y = r.Next(console.height-16);
+						if(approachPlayer16) {
+							ship16.x = console.width/2 + r.Next(console.width/2);
+							if(r.Next(2)==1) ship16.y = console.height+16;
+							else ship16.y = -16;
 						}
-						be11.xv = r.Next(3)+1.5f;
-						be11.faceLeft = true;
-						enemy.Add(be11);
+						ship16.xv = r.Next(3)+1.5f;
+						ship16.faceLeft = true;
+						enemy.Add(ship16);
 						break;
 					case 1:
-						Entity be111 = new Entity(32,32);
-						be111.dammage = dammage*2;
-						be111.tilex=1;
-						be111.tiley=21;
-						be111.frameMax = 0;
-						be111.addRenderer(new LargeShipRenderer(2,2));
-						bool ajq111 = r.Next(2)==0;
-						bool ajw111 = r.Next(2)==0;
-						bool ajr111 = r.Next(2)==0;
-						be111.addBehaviour(new EnemyMovementBehaviour(ajw111,ajr111,ajq111,40));
-						be111.addBehaviour(new ShootPlayerBehaviour());
-						be111.x = console.width+64;
-						be111.y = r.Next(console.height-16);
-						if(ajq111) {
-							be111.x = console.width/2 + r.Next(console.width/2);
-							if(r.Next(2)==1) be111.y = console.height+16;
-							else be111.y = -16;
+						Entity ship21 = new Entity(32,32);
+						ship21.dammage = dammage*2;
+						ship21.tilex=1;
+						ship21.tiley=21;
+						ship21.frameMax = 0;
+						ship21.addRenderer(new LargeShipRenderer(2,2));
+						bool approachPlayer21 = r.Next(2)==0;
+						bool moveToCenter21 = r.Next(2)==0;
+						bool hover21 = r.Next(2)==0;
+						ship21.addBehaviour(new EnemyMovementBehaviour(moveToCenter21,hover21,approachPlayer21,40));
+						ship21.addBehaviour(new ShootPlayerBehaviour());
+						ship21.x = console.width+64;
+						ship21.y = r.Next(console.height-16);
+						if(approachPlayer21) {
+							ship21.x = console.width/2 + r.Next(console.width/2);
+							if(r.Next(2)==1) ship21.y = console.height+16;
+							else ship21.y = -16;
 						}
-						be111.xv = r.Next(3)+1.5f;
-						be111.faceLeft = true;
-						enemy.Add(be111);
+						ship21.xv = r.Next(3)+1.5f;
+						ship21.faceLeft = true;
+						enemy.Add(ship21);
 						break;
 					case 2:
-						Entity be1111 = new Entity(32,16);
-						be1111.dammage = dammage;
-						be1111.tilex=1;
-						be1111.tiley=23;
-						be1111.frameMax = 0;
-						be1111.addRenderer(new LargeShipRenderer(2,1));
-						bool ajq1111 = r.Next(2)==0;
-						bool ajw1111 = r.Next(2)==0;
-						bool ajr1111 = r.Next(2)==0;
-						be1111.addBehaviour(new EnemyMovementBehaviour(ajw1111,ajr1111,ajq1111,40));
-						be1111.addBehaviour(new ShootForwardBehaviour());
-						be1111.x = console.width+64;
-						be1111.y = r.Next(console.height-16);
-						if(ajq1111) {
-							be1111.x = console.width/2 + r.Next(console.width/2);
-							if(r.Next(2)==1) be1111.y = console.height+16;
-							else be1111.y = -16;
+						Entity ship23 = new Entity(32,16);
+						ship23.dammage = dammage;
+						ship23.tilex=1;
+						ship23.tiley=23;
+						ship23.frameMax = 0;
+						ship23.addRenderer(new LargeShipRenderer(2,1));
+						bool approachPlayer23 = r.Next(2)==0;
+						bool moveToCenter23 = r.Next(2)==0;
+						bool hover23 = r.Next(2)==0;
+						ship23.addBehaviour(new EnemyMovementBehaviour(moveToCenter23,hover23,approachPlayer23,40));
+						ship23.addBehaviour(new ShootForwardBehaviour());
+						ship23.x = console.width+64;
+						ship23.y = r.Next(console.height-16);
+						if(approachPlayer23) {
+							ship23.x = console.width/2 + r.Next(console.width/2);
+							if(r.Next(2)==1) ship23.y = console.height+16;
+							else ship23.y = -16;
 						}
-						be1111.xv = r.Next(3)+1.5f;
-						be1111.faceLeft = true;
-						enemy.Add(be1111);
+						ship23.xv = r.Next(3)+1.5f;
+						ship23.faceLeft = true;
+						enemy.Add(ship23);
 						break;
 					case 3:
-						Entity be11111 = new Entity(32,16);
-						be11111.dammage = dammage;
-						be11111.tilex=1;
-						be11111.tiley=24;
-						be11111.frameMax = 0;
-						be11111.addRenderer(new LargeShipRenderer(2,1));
-						bool ajq11111 = r.Next(2)==0;
-						bool ajw11111 = r.Next(2)==0;
-						bool ajr11111 = r.Next(2)==0;
-						be11111.addBehaviour(new EnemyMovementBehaviour(ajw11111,ajr11111,ajq11111,40));
-						be11111.addBehaviour(new ShootForwardBehaviour());
-						be11111.x = console.width+64;
-						be11111.y = r.Next(console.height-16);
-						if(ajq11111) {
-							be11111.x = console.width/2 + r.Next(console.width/2);
-							if(r.Next(2)==1) be11111.y = console.height+16;
-							else be11111.y = -16;
+						Entity ship24 = new Entity(32,16);
+						ship24.dammage = dammage;
+						ship24.tilex=1;
+						ship24.tiley=24;
+						ship24.frameMax = 0;
+						ship24.addRenderer(new LargeShipRenderer(2,1));
+						bool approachPlayer24 = r.Next(2)==0;
+						bool moveToCenter24 = r.Next(2)==0;
+						bool hover24 = r.Next(2)==0;
+						ship24.addBehaviour(new EnemyMovementBehaviour(moveToCenter24,hover24,approachPlayer24,40));
+						ship24.addBehaviour(new ShootForwardBehaviour());
+						ship24.x = console.width+64;
+						ship24.y = r.Next(console.height-16);
+						if(approachPlayer24) {
+							ship24.x = console.width/2 + r.Next(console.width/2);
+							if(r.Next(2)==1) ship24.y = console.height+16;
+							else ship24.y = -16;
 						}
-						be11111.xv = r.Next(3)+1.5f;
-						be11111.faceLeft = true;
-						enemy.Add(be11111);
+						ship24.xv = r.Next(3)+1.5f;
+						ship24.faceLeft = true;
+						enemy.Add(ship24);
 						break;
 					case 4:
-						Entity be111111 = new Entity(32,16);
-						be111111.dammage = dammage;
-						be111111.tilex=1;
-						be111111.tiley=25;
-						be111111.frameMax = 0;
-						be111111.addRenderer(new LargeShipRenderer(2,1));
-						bool ajq111111 = r.Next(2)==0;
-						bool ajw111111 = r.Next(2)==0;
-						bool ajr111111 = r.Next(2)==0;
-						be111111.addBehaviour(new EnemyMovementBehaviour(ajw111111,ajr111111,ajq111111,40));
-						be111111.addBehaviour(new ShootForwardBehaviour());
-						be111111.x = console.width+64;
-						be111111.y = r.Next(console.height-16);
-						if(ajq111111) {
-							be111111.x = console.width/2 + r.Next(console.width/2);
-							if(r.Next(2)==1) be111111.y = console.height+16;
-							else be111111.y = -16;
+						Entity ship25 = new Entity(32,16);
+						ship25.dammage = dammage;
+						ship25.tilex=1;
+						ship25.tiley=25;
+						ship25.frameMax = 0;
+						ship25.addRenderer(new LargeShipRenderer(2,1));
+						bool approachPlayer25 = r.Next(2)==0;
+						bool moveToCenter25 = r.Next(2)==0;
+						bool hover25 = r.Next(2)==0;
+						ship25.addBehaviour(new EnemyMovementBehaviour(moveToCenter25,hover25,approachPlayer25,40));
+						ship25.addBehaviour(new ShootForwardBehaviour());
+						ship25.x = console.width+64;
+						ship25.y = r.Next(console.height-16);
+						if(approachPlayer25) {
+							ship25.x = console.width/2 + r.Next(console.width/2);
+							if(r.Next(2)==1) ship25.y = console.height+16;
+							else ship25.y = -16;
 						}
-						be111111.xv = r.Next(3)+1.5f;
-						be111111.faceLeft = true;
-						enemy.Add(be111111);
+						ship25.xv = r.Next(3)+1.5f;
+						ship25.faceLeft = true;
+						enemy.Add(ship25);
 						break;
 					}
 				}
@@ -1290,13 +1290,13 @@ namespace EntityEngine
 		}
 
 		public void spawnMegaShipNumbered(int n) {
-			Entity be11111 = new Entity(-1,-1);
-			be11111.x = console.width;
-			be11111.y = 0;
-			be11111.frameMax = 0;
-			be11111.addRenderer(new MegaShipRenderer(n));
-			be11111.addBehaviour(new MegaShipBehaviour(this,n,6));
-			toBeAddedToEnemy.Add(be11111);
+			Entity megaShip = new Entity(-1,-1);
+			megaShip.x = console.width;
+			megaShip.y = 0;
+			megaShip.frameMax = 0;
+			megaShip.addRenderer(new MegaShipRenderer(n));
+			megaShip.addBehaviour(new MegaShipBehaviour(this,n,6));
+			toBeAddedToEnemy.Add(megaShip);
 		}
 
 		public void spawnResourceFrom(Entity e) {
@@ -1699,209 +1699,209 @@ namespace EntityEngine
 					player_ship.addBehaviour(new AutoGunBehaviour(6,14,999,2,30));
 					break;
 				case ITEM_DRONE_U:
-					Entity orb = new Entity(8,8);
-					orb.addRenderer(new SmallSpriteRenderer());
-					orb.tilex=7;
-					orb.tiley=43;
-					orb.dammage=10;
-					orb.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
-					playerBullets.Add(orb);
+					Entity droneU = new Entity(8,8);
+					droneU.addRenderer(new SmallSpriteRenderer());
+					droneU.tilex=7;
+					droneU.tiley=43;
+					droneU.dammage=10;
+					droneU.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
+					playerBullets.Add(droneU);
 					break;
 				case ITEM_DRONE_D:
-					Entity oor = new Entity(8,8);
-					oor.addRenderer(new SmallSpriteRenderer());
-					oor.tilex=7;
-					oor.tiley=43;
-					oor.dammage=10;
-					oor.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
-					playerBullets.Add(oor);
+					Entity droneD = new Entity(8,8);
+					droneD.addRenderer(new SmallSpriteRenderer());
+					droneD.tilex=7;
+					droneD.tiley=43;
+					droneD.dammage=10;
+					droneD.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
+					playerBullets.Add(droneD);
 					break;
 				case ITEM_DRONE_L:
-					Entity oorq = new Entity(8,8);
-					oorq.addRenderer(new SmallSpriteRenderer());
-					oorq.tilex=7;
-					oorq.tiley=43;
-					oorq.dammage=10;
-					oorq.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
-					playerBullets.Add(oorq);
+					Entity droneL = new Entity(8,8);
+					droneL.addRenderer(new SmallSpriteRenderer());
+					droneL.tilex=7;
+					droneL.tiley=43;
+					droneL.dammage=10;
+					droneL.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
+					playerBullets.Add(droneL);
 					break;
 				case ITEM_DRONE_R:
-					Entity oorw = new Entity(8,8);
-					oorw.addRenderer(new SmallSpriteRenderer());
-					oorw.tilex=7;
-					oorw.tiley=43;
-					oorw.dammage=10;
-					oorw.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
-					playerBullets.Add(oorw);
+					Entity droneR = new Entity(8,8);
+					droneR.addRenderer(new SmallSpriteRenderer());
+					droneR.tilex=7;
+					droneR.tiley=43;
+					droneR.dammage=10;
+					droneR.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
+					playerBullets.Add(droneR);
 					break;
 				case ITEM_DRONE_LR:
-					Entity oo11 = new Entity(8,8);
-					oo11.addRenderer(new SmallSpriteRenderer());
-					oo11.tilex=8;
-					oo11.tiley=43;
-					oo11.dammage=10;
-					oo11.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
-					playerBullets.Add(oo11);
+					Entity droneLR = new Entity(8,8);
+					droneLR.addRenderer(new SmallSpriteRenderer());
+					droneLR.tilex=8;
+					droneLR.tiley=43;
+					droneLR.dammage=10;
+					droneLR.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
+					playerBullets.Add(droneLR);
 					break;
 				case ITEM_DRONE_UD:
-					Entity oo111 = new Entity(8,8);
-					oo111.addRenderer(new SmallSpriteRenderer());
-					oo111.tilex=8;
-					oo111.tiley=43;
-					oo111.dammage=10;
-					oo111.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
-					playerBullets.Add(oo111);
+					Entity droneUD = new Entity(8,8);
+					droneUD.addRenderer(new SmallSpriteRenderer());
+					droneUD.tilex=8;
+					droneUD.tiley=43;
+					droneUD.dammage=10;
+					droneUD.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
+					playerBullets.Add(droneUD);
 					break;
 				case ITEM_DRONE_O:
-					Entity oo1111 = new Entity(8,8);
-					oo1111.addRenderer(new SmallSpriteRenderer());
-					oo1111.tilex=8;
-					oo1111.tiley=43;
-					oo1111.dammage=10;
-					oo1111.addBehaviour(new OrbitBehaviour(orbit,-15,-15,0.1f));
-					playerBullets.Add(oo1111);
+					Entity droneO = new Entity(8,8);
+					droneO.addRenderer(new SmallSpriteRenderer());
+					droneO.tilex=8;
+					droneO.tiley=43;
+					droneO.dammage=10;
+					droneO.addBehaviour(new OrbitBehaviour(orbit,-15,-15,0.1f));
+					playerBullets.Add(droneO);
 					break;
 					
 				case ITEM_DRONE_F_U:
-					Entity oo1 = new Entity(8,8);
-					oo1.addRenderer(new SmallSpriteRenderer());
-					oo1.tilex=9;
-					oo1.tiley=43;
-					oo1.dammage=10;
-					oo1.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
-					oo1.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oo1);
+					Entity droneFU = new Entity(8,8);
+					droneFU.addRenderer(new SmallSpriteRenderer());
+					droneFU.tilex=9;
+					droneFU.tiley=43;
+					droneFU.dammage=10;
+					droneFU.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
+					droneFU.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFU);
 					break;
 				case ITEM_DRONE_F_D:
-					Entity oor1 = new Entity(8,8);
-					oor1.addRenderer(new SmallSpriteRenderer());
-					oor1.tilex=9;
-					oor1.tiley=43;
-					oor1.dammage=10;
-					oor1.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
-					oor1.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oor1);
+					Entity droneFD = new Entity(8,8);
+					droneFD.addRenderer(new SmallSpriteRenderer());
+					droneFD.tilex=9;
+					droneFD.tiley=43;
+					droneFD.dammage=10;
+					droneFD.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
+					droneFD.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFD);
 					break;
 				case ITEM_DRONE_F_L:
-					Entity oorq1 = new Entity(8,8);
-					oorq1.addRenderer(new SmallSpriteRenderer());
-					oorq1.tilex=9;
-					oorq1.tiley=43;
-					oorq1.dammage=10;
-					oorq1.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
-					oorq1.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oorq1);
+					Entity droneFL = new Entity(8,8);
+					droneFL.addRenderer(new SmallSpriteRenderer());
+					droneFL.tilex=9;
+					droneFL.tiley=43;
+					droneFL.dammage=10;
+					droneFL.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
+					droneFL.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFL);
 					break;
 				case ITEM_DRONE_F_R:
-					Entity oorw1 = new Entity(8,8);
-					oorw1.addRenderer(new SmallSpriteRenderer());
-					oorw1.tilex=9;
-					oorw1.tiley=43;
-					oorw1.dammage=10;
-					oorw1.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
-					oorw1.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oorw1);
+					Entity droneFR = new Entity(8,8);
+					droneFR.addRenderer(new SmallSpriteRenderer());
+					droneFR.tilex=9;
+					droneFR.tiley=43;
+					droneFR.dammage=10;
+					droneFR.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
+					droneFR.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFR);
 					break;
 				case ITEM_DRONE_F_LR:
-					Entity oo111a = new Entity(8,8);
-					oo111a.addRenderer(new SmallSpriteRenderer());
-					oo111a.tilex=10;
-					oo111a.tiley=43;
-					oo111a.dammage=10;
-					oo111a.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
-					oo111a.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oo111a);
+					Entity droneFLR = new Entity(8,8);
+					droneFLR.addRenderer(new SmallSpriteRenderer());
+					droneFLR.tilex=10;
+					droneFLR.tiley=43;
+					droneFLR.dammage=10;
+					droneFLR.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
+					droneFLR.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFLR);
 					break;
 				case ITEM_DRONE_F_UD:
-					Entity oo111b = new Entity(8,8);
-					oo111b.addRenderer(new SmallSpriteRenderer());
-					oo111b.tilex=10;
-					oo111b.tiley=43;
-					oo111b.dammage=10;
-					oo111b.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
-					oo111b.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oo111b);
+					Entity droneFUD = new Entity(8,8);
+					droneFUD.addRenderer(new SmallSpriteRenderer());
+					droneFUD.tilex=10;
+					droneFUD.tiley=43;
+					droneFUD.dammage=10;
+					droneFUD.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
+					droneFUD.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFUD);
 					break;
 				case ITEM_DRONE_F_O:
-					Entity oo1111c = new Entity(8,8);
-					oo1111c.addRenderer(new SmallSpriteRenderer());
-					oo1111c.tilex=10;
-					oo1111c.tiley=43;
-					oo1111c.dammage=10;
-					oo1111c.addBehaviour(new OrbitBehaviour(orbit,-15,-15,0.1f));
-					oo1111c.addBehaviour(new DroneFireBehaviour(20,0));
-					playerBullets.Add(oo1111c);
+					Entity droneFO = new Entity(8,8);
+					droneFO.addRenderer(new SmallSpriteRenderer());
+					droneFO.tilex=10;
+					droneFO.tiley=43;
+					droneFO.dammage=10;
+					droneFO.addBehaviour(new OrbitBehaviour(orbit,-15,-15,0.1f));
+					droneFO.addBehaviour(new DroneFireBehaviour(20,0));
+					playerBullets.Add(droneFO);
 					break;
 				
 				case ITEM_DRONE_T_U:
-					Entity oow1 = new Entity(8,8);
-					oow1.addRenderer(new SmallSpriteRenderer());
-					oow1.tilex=7;
-					oow1.tiley=44;
-					oow1.dammage=10;
-					oow1.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
-					oow1.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oow1);
+					Entity droneTU = new Entity(8,8);
+					droneTU.addRenderer(new SmallSpriteRenderer());
+					droneTU.tilex=7;
+					droneTU.tiley=44;
+					droneTU.dammage=10;
+					droneTU.addBehaviour(new OrbitBehaviour(orbit,0,-15,0f));
+					droneTU.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTU);
 					break;
 				case ITEM_DRONE_T_D:
-					Entity oorw11 = new Entity(8,8);
-					oorw11.addRenderer(new SmallSpriteRenderer());
-					oorw11.tilex=7;
-					oorw11.tiley=44;
-					oorw11.dammage=10;
-					oorw11.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
-					oorw11.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oorw11);
+					Entity droneTD = new Entity(8,8);
+					droneTD.addRenderer(new SmallSpriteRenderer());
+					droneTD.tilex=7;
+					droneTD.tiley=44;
+					droneTD.dammage=10;
+					droneTD.addBehaviour(new OrbitBehaviour(orbit,0,15,0f));
+					droneTD.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTD);
 					break;
 				case ITEM_DRONE_T_L:
-					Entity oorw111 = new Entity(8,8);
-					oorw111.addRenderer(new SmallSpriteRenderer());
-					oorw111.tilex=7;
-					oorw111.tiley=44;
-					oorw111.dammage=10;
-					oorw111.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
-					oorw111.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oorw111);
+					Entity droneTL = new Entity(8,8);
+					droneTL.addRenderer(new SmallSpriteRenderer());
+					droneTL.tilex=7;
+					droneTL.tiley=44;
+					droneTL.dammage=10;
+					droneTL.addBehaviour(new OrbitBehaviour(orbit,-20,0,0f));
+					droneTL.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTL);
 					break;
 				case ITEM_DRONE_T_R:
-					Entity oorw1111 = new Entity(8,8);
-					oorw1111.addRenderer(new SmallSpriteRenderer());
-					oorw1111.tilex=7;
-					oorw1111.tiley=44;
-					oorw1111.dammage=10;
-					oorw1111.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
-					oorw1111.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oorw1111);
+					Entity droneTR = new Entity(8,8);
+					droneTR.addRenderer(new SmallSpriteRenderer());
+					droneTR.tilex=7;
+					droneTR.tiley=44;
+					droneTR.dammage=10;
+					droneTR.addBehaviour(new OrbitBehaviour(orbit,20,0,0f));
+					droneTR.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTR);
 					break;
 				case ITEM_DRONE_T_LR:
-					Entity oo111aa = new Entity(8,8);
-					oo111aa.addRenderer(new SmallSpriteRenderer());
-					oo111aa.tilex=8;
-					oo111aa.tiley=44;
-					oo111aa.dammage=10;
-					oo111aa.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
-					oo111aa.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oo111aa);
+					Entity droneTLR = new Entity(8,8);
+					droneTLR.addRenderer(new SmallSpriteRenderer());
+					droneTLR.tilex=8;
+					droneTLR.tiley=44;
+					droneTLR.dammage=10;
+					droneTLR.addBehaviour(new OrbitBehaviour(orbit,-15,0,15,0));
+					droneTLR.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTLR);
 					break;
 				case ITEM_DRONE_T_UD:
-					Entity oo1112 = new Entity(8,8);
-					oo1112.addRenderer(new SmallSpriteRenderer());
-					oo1112.tilex=9;
-					oo1112.tiley=44;
-					oo1112.dammage=10;
-					oo1112.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
-					oo1112.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oo1112);
+					Entity droneTUD = new Entity(8,8);
+					droneTUD.addRenderer(new SmallSpriteRenderer());
+					droneTUD.tilex=9;
+					droneTUD.tiley=44;
+					droneTUD.dammage=10;
+					droneTUD.addBehaviour(new OrbitBehaviour(orbit,0,-15,0,15));
+					droneTUD.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTUD);
 					break;
 				case ITEM_DRONE_T_O:
-					Entity oo11124 = new Entity(8,8);
-					oo11124.addRenderer(new SmallSpriteRenderer());
-					oo11124.tilex=10;
-					oo11124.tiley=44;
-					oo11124.dammage=10;
-					oo11124.addBehaviour(new OrbitBehaviour(orbit,-20,-20,0.1f));
-					oo11124.addBehaviour(new DroneFireBehaviour(20,1));
-					playerBullets.Add(oo11124);
+					Entity droneTO = new Entity(8,8);
+					droneTO.addRenderer(new SmallSpriteRenderer());
+					droneTO.tilex=10;
+					droneTO.tiley=44;
+					droneTO.dammage=10;
+					droneTO.addBehaviour(new OrbitBehaviour(orbit,-20,-20,0.1f));
+					droneTO.addBehaviour(new DroneFireBehaviour(20,1));
+					playerBullets.Add(droneTO);
 					break;
 			}
 		}

@@ -275,7 +275,7 @@ namespace EntityEngine
 				
 				if(getNumberOfInInventory(ITEM_SHIELD_RESTORE)>0) {
 					removeFromInventory(all[ITEM_SHIELD_RESTORE]);
-					console.pspd();
+					console.playSpeedUp();
 					player_ship.dammage = 5;
 				} else {
 					crash = true;
@@ -659,7 +659,7 @@ namespace EntityEngine
 				case EVENT_ABANDON_MISSION:
 					fadefrom = true;
 					UIContainer.getContainer().flush();
-					console.pfail();
+					console.playFail();
 					console.crazyFadeToBlack();
 					state = STATE_GAME_STATION;
 

@@ -349,16 +349,14 @@ namespace GameBoyEngine
 					// giving a 480x432 image with 56 pixels of margin top and bottom.
 					int scale = screen_height / 160;
 					int w = width * scale;
-					int h = scale * 144;
-					// dx is the vertical offset and dy the horizontal one, despite the names; they
-					// are used that way in the Bounds2 below.
-					int dx = (screen_height - h) / 2;
-					int dy = (screen_width - w) / 2;
+					int h = scale * height;
+					int dy = (screen_height - h) / 2;
+					int dx = (screen_width - w) / 2;
 
 					// The quad extends downward (negative height) and Position lifts it by h, so
 					// the picture is flipped vertically to undo the upside-down render-target
 					// texture.
-					sprite.Quad = new TRS(new Bounds2(new Vector2(dy, dx), new Vector2(w + dy, -h + dx)));
+					sprite.Quad = new TRS(new Bounds2(new Vector2(dx, dy), new Vector2(w + dx, -h + dy)));
 					sprite.Position = new Vector2(0, h);
 					break;
 				}
@@ -367,11 +365,11 @@ namespace GameBoyEngine
 					Director.Instance.GL.Context.SetClearColor(Colors.Black);
 					int scale = screen_height / 160;
 					int w = width * scale;
-					int h = scale * 144;
-					int dx = (screen_height - h) / 2;
-					int dy = (screen_width - w) / 2;
+					int h = scale * height;
+					int dy = (screen_height - h) / 2;
+					int dx = (screen_width - w) / 2;
 
-					sprite.Quad = new TRS(new Bounds2(new Vector2(dy, dx), new Vector2(w + dy, -h + dx)));
+					sprite.Quad = new TRS(new Bounds2(new Vector2(dx, dy), new Vector2(w + dx, -h + dy)));
 					sprite.Position = new Vector2(0, h);
 					break;
 				}
@@ -382,11 +380,11 @@ namespace GameBoyEngine
 
 					int scale = screen_height / 160;
 					int w = width * scale;
-					int h = scale * 144;
-					int dx = (screen_height - h) / 2;
-					int dy = (screen_width - w) / 2;
+					int h = scale * height;
+					int dy = (screen_height - h) / 2;
+					int dx = (screen_width - w) / 2;
 
-					sprite.Quad = new TRS(new Bounds2(new Vector2(dy, dx), new Vector2(w + dy, -h + dx)));
+					sprite.Quad = new TRS(new Bounds2(new Vector2(dx, dy), new Vector2(w + dx, -h + dy)));
 					sprite.Position = new Vector2(0, h);
 					break;			
 				}
@@ -397,15 +395,15 @@ namespace GameBoyEngine
 					// giving about 604 pixels of width centred horizontally.
 					float scale = screen_height / 144f;
 					artBackground(art);
-					sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(160 * scale, -screen_height)));
-					sprite.Position = new Vector2((screen_width - (160 * scale)) / 2, screen_height);
+					sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width * scale, -screen_height)));
+					sprite.Position = new Vector2((screen_width - (width * scale)) / 2, screen_height);
 					break;
 				}
 				case SCREEN_MODE_WINDOW_TALL:
 				{
 					float scale = screen_height / 144f;
-					sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(160 * scale, -screen_height)));
-					sprite.Position = new Vector2((screen_width - (160 * scale)) / 2, screen_height);
+					sprite.Quad = new TRS(new Bounds2(new Vector2(0, 0), new Vector2(width * scale, -screen_height)));
+					sprite.Position = new Vector2((screen_width - (width * scale)) / 2, screen_height);
 					break;
 				}
                 case SCREEN_MODE_FULL:
@@ -707,37 +705,37 @@ namespace GameBoyEngine
 			success.Play();
 		}
 
-		public void pping()
+		public void playPing()
 		{
 			ping.Play ();
 		}
 
-		public void pjump()
+		public void playJump()
 		{
 			jump.Play ();
 		}
 
-		public void pfail()
+		public void playFail()
 		{
 			fail.Play ();
 		}
 
-		public void psel()
+		public void playSelect()
 		{
 			sel.Play ();
 		}
 
-		public void pumb()
+		public void playUmb()
 		{
 			umb.Play ();
 		}
 
-		public void pspd()
+		public void playSpeedUp()
 		{
             speedup.Play();
 		}
 
-		public void pdwn()
+		public void playSpeedDown()
 		{
             speeddown.Play();
 		}

@@ -83,7 +83,7 @@ namespace OUTER_RIM
 						world.plates.rawdraw(0, -64 + System.Math.Min(timer,56), 7, console, 0,0,40,40);
 						if(timer == 56)
 						{
-							console.psel();
+							console.playSelect();
 						}
 						if(timer >= 56+16)
 						{
@@ -108,7 +108,7 @@ namespace OUTER_RIM
 						intro_plates.rawdraw(-160 + System.Math.Min(160, timer), 0,  5, console, 0,0,40,40);
 						if(start)
 						{
-							world.console.psel();
+							world.console.playSelect();
 							UIContainer.getContainer().flush();
 							world.state = World.STATE_MENU;
 							OptionsList list = new OptionsList(world, false);
@@ -293,7 +293,7 @@ namespace OUTER_RIM
 						}
 						if(start)
 						{
-							console.psel();
+							console.playSelect();
 							console.fadeToBlack();
 							world.state = World.STATE_SPLASH;
 							world.fadefrom = true;
@@ -520,7 +520,7 @@ namespace OUTER_RIM
 							// so the box appears over the station view.
 							if(world.crash)
 							{
-								console.pfail();
+								console.playFail();
 								world.crash = false;
 								world.crashed = true;
 								console.crazyFadeToBlack();

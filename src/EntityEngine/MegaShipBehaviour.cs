@@ -34,7 +34,7 @@ namespace EntityEngine
 		
 		int activity = 0;
 		
-		int mode = 0;
+		int mode = MODE_AT_PLAYER;
 		
 		
 		public MegaShipBehaviour(World w, int ship, int points)
@@ -203,8 +203,8 @@ namespace EntityEngine
 				activity = 0;
 				mode ++;
 				
-				if(mode == 3)
-				   mode = 0;
+				if(mode == MODE_MISSILES)
+				   mode = MODE_AT_PLAYER;
 			}
 			
 			//Check it against armor layer (for collision!)
@@ -231,13 +231,13 @@ namespace EntityEngine
 			}
 			
 			//Check player bullets against armor and turret layers
-			foreach(Entity w in wo.playerBullets)
+			foreach(Entity bullet in wo.playerBullets)
 			{
-				tx = (int) Math.Floor((w.x - e.x) / 8);
-			    ty = (int) Math.Floor((w.y - e.y) / 8);
+				tx = (int) Math.Floor((bullet.x - e.x) / 8);
+			    ty = (int) Math.Floor((bullet.y - e.y) / 8);
 			    
 			    // A bullet spent this frame on another enemy hits nothing more.
-			    if(w.dead ||
+			    if(bullet.dead ||
 			       tx < 0 ||
 			       ty < 0 ||
 			       tx > 19 ||
@@ -250,25 +250,25 @@ namespace EntityEngine
 				       wo.megaship.getTileId(tx, ty, ship * 4 + 1 + LAYER_ARMOR) != 0)
 				    {
 						// Damage is taken even if it drives health below zero.
-						armor[tx, ty] -= w.dammage;
+						armor[tx, ty] -= bullet.dammage;
 						
 						if(armor[tx, ty] <= 0)
 						{
 							wo.megaship.setTileId(tx, ty, ship * 4 + 1 + LAYER_ARMOR, 0);
-							wo.explosion(w);
+							wo.explosion(bullet);
 						}
 						
 						// Any hit consumes the bullet, destroyed tile or not.
-						w.dead = true;
+						bullet.dead = true;
 				    }else if(turrets[tx, ty] > 0 && 
 				       wo.megaship.getTileId(tx, ty, ship * 4 + 1 + LAYER_GUNS) != 0)
 				    {
-						turrets[tx, ty] -= w.dammage;
+						turrets[tx, ty] -= bullet.dammage;
 						
 						if(turrets[tx, ty] <= 0)
 						{
 							wo.megaship.setTileId(tx, ty, ship * 4 + 1 + LAYER_GUNS, 0);
-							wo.explosion(w);
+							wo.explosion(bullet);
 							turretCount --;
 							
 							// The ship dies when its last turret goes; it drops one resource, plus
@@ -291,7 +291,7 @@ namespace EntityEngine
 							}
 						}
 						
-						w.dead = true;
+						bullet.dead = true;
 				    }
 			    }
 			}

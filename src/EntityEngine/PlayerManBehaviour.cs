@@ -24,7 +24,7 @@ namespace EntityEngine
 			bool down = Input2.GamePad0.Down.Down;
 			bool left = Input2.GamePad0.Left.Down;
 			bool right = Input2.GamePad0.Right.Down;
-			bool butt = Input2.GamePad0.Cross.Press;
+			bool interact = Input2.GamePad0.Cross.Press;
 
 			int speed = 2;
 			if (Input2.GamePad0.Circle.Down)
@@ -69,7 +69,7 @@ namespace EntityEngine
 
 			// Probes the tile one body width ahead in the facing direction, e.g. facing left at x
 			// 20 checks tile (12/8)=1.
-			if (butt)
+			if (interact)
 			{ 
 				int x2 = (int)e.x;
 				int y2 = (int)e.y;

@@ -483,7 +483,7 @@ namespace EntityEngine
 				return false;
 			} else {
 				if(Char.IsNumber(missionString[missionPos])) {
-					int n = (int)missionString[missionPos]-48;
+					int n = missionString[missionPos]-48;
 					spawnMegaShipNumbered(n);
 					UIContainer.getContainer().push(new NamedTextBox("Alien", Dialogue.megaAnnounce[r.Next(6)],0,console.height-32,20,4,this));
 				} else {
@@ -1489,13 +1489,13 @@ namespace EntityEngine
 				}
 				else {
 					if(Char.IsNumber(c)) {
-						c = (char)(((int)c)-48);
-						c = (char)(((int)c)+32);
+						c = (char)(c-48);
+						c = (char)(c+32);
 					}
 					if(Char.IsLetter(c)) {
-						c = (char)(((int)c)-65);
+						c = (char)(c-65);
 					}
-					pos+= letterWidths[((int)c)];
+					pos+= letterWidths[c];
 				}
 			}
 			return pos;
@@ -1527,14 +1527,14 @@ namespace EntityEngine
 					}
 					else {
 						if(Char.IsNumber(c)) {
-							c = (char)(((int)c)-48);
-							c = (char)(((int)c)+32);
+							c = (char)(c-48);
+							c = (char)(c+32);
 						}
 						if(Char.IsLetter(c)) {
-							c = (char)(((int)c)-65);
+							c = (char)(c-65);
 						}
-						console.drawSprite(x+pos,y,((int)c),15);
-						pos+= letterWidths[((int)c)];
+						console.drawSprite(x+pos,y,c,15);
+						pos+= letterWidths[c];
 					}
 				}
 			}
@@ -1544,7 +1544,7 @@ namespace EntityEngine
 			int i = 1;
 			do {
 				int digit = (int)(number%10);
-				console.drawSprite(x-i*8,y,digit,16*1);
+				console.drawSprite(x-i*8,y,digit,16);
 				number = number/10;
 				i++;
 			} while(number>0);

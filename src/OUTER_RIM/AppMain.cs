@@ -17,7 +17,6 @@ namespace OUTER_RIM
 		private static EntityEngine.World world;
         public static void Main (string[] args)
         {
-			Random rand = new Random();
             ConsoleCore console = new GameBoyEngine.ConsoleCore();
 			console.loadSprites("/Application/Resources/sprites.png", 128, 128);
 			console.loadMusic();
@@ -388,7 +387,6 @@ namespace OUTER_RIM
 					case World.STATE_GAME_SHOOTER:
 						world.xoffset = 0;
 						world.yoffset = 0;
-						int rate = world.movement % 8;
 						space_backdrop.rawdraw(
 					 		0, 0,
 					 		0, console,
@@ -533,7 +531,7 @@ namespace OUTER_RIM
 								UIContainer.getContainer().push(new NamedTextBox("Mission Report", "The Mission was a failure!\nLost "+cost+"cr.", 0, console.height-32, 18, 4, world));
 
 								world.player_man.x = 560;
-								world.player_man.y = (70);
+								world.player_man.y = 70;
 								console.playStationMusic();
 							}
 						}

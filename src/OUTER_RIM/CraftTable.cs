@@ -28,16 +28,16 @@ namespace OUTER_RIM
 			// Window is capped at five rows; position is only advanced while position+5 stays
 			// below the recipe count.
 			for(int i=0; i<Math.Min(5,wo.crafts.Count); i++){
-				World.InventoryItem ii = wo.crafts[i+position];
-				wo.drawText(ii.name,24+padding,(11+i)*8);
+				World.InventoryItem item = wo.crafts[i+position];
+				wo.drawText(item.name,24+padding,(11+i)*8);
 				if(i == offset) wo.drawText(">",16+padding,(11+i)*8);
 			}
 			
 			if(wo.crafts.Count != 0){
 				// Selected recipe is always position+offset, the same index passed to the option
 				// commands.
-				World.InventoryItem ii = wo.crafts[offset+position];
-				text = ii.description;
+				World.InventoryItem item = wo.crafts[offset+position];
+				text = item.description;
 				// Wrapping state is reset every frame so the description is laid out from its
 				// start.
 				start = 0;
@@ -48,10 +48,10 @@ namespace OUTER_RIM
 					wo.drawText(cur,8+padding,8*(4+curline++));
 					cur = NextPage(wo);
 			    }
-				wo.drawText(ii.name,8+padding,16);
+				wo.drawText(item.name,8+padding,16);
 				// Costs show half the item value, e.g. val 250 draws 125; handle charges the same
 				// halved amount.
-				wo.drawNumber(ii.val/2,151,16);
+				wo.drawNumber(item.val/2,151,16);
 			} else {
 				wo.drawText("Empty",8+padding,16);	
 			}
@@ -115,9 +115,9 @@ namespace OUTER_RIM
 			}
 			if(command == 1){ // details
 				string r = "craft requirements,";
-				foreach(World.InventoryItem ii in w.crafts[val].toCraft){
+				foreach(World.InventoryItem ingredient in w.crafts[val].toCraft){
 					// Each line reads required count, then owned count in parentheses.
-					r += "\n"+ii.name + " x " + ii.count + "  (" + w.getNumberOfInInventory(ii.id) + ")";
+					r += "\n"+ingredient.name + " x " + ingredient.count + "  (" + w.getNumberOfInInventory(ingredient.id) + ")";
 				}
 				UIContainer.getContainer().push(new ListBox(r,8,8,18,10,w));
 			}

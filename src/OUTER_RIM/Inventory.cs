@@ -23,18 +23,18 @@ namespace OUTER_RIM
 			wo.plates.rawdraw(0, 0, 0, wo.console, 0, 0, 20, 20);
 			// Also bounds the loop when the list holds fewer than five entries.
 			int max = Math.Min(5, wo.inventory.Count);
-			for (int i1 = 0; i1 < max; i1++) {
-				World.InventoryItem ii = wo.inventory [i1 + position];
-				wo.drawText (ii.name, 8*3 + padding, (11+i1) * 8);
-				wo.drawNumber (ii.count, 8 *16 + padding, (11+i1) * 8);
-				if(i1 == offset)
-					wo.drawText (">", 8*2 + padding, (11+i1) * 8);
-				if (wo.inventory [i1 + position].equiped)
-					wo.drawText ("E", 8 * 1 + padding, (11+i1) * 8);
+			for (int i = 0; i < max; i++) {
+				World.InventoryItem item = wo.inventory [i + position];
+				wo.drawText (item.name, 8*3 + padding, (11+i) * 8);
+				wo.drawNumber (item.count, 8 *16 + padding, (11+i) * 8);
+				if(i == offset)
+					wo.drawText (">", 8*2 + padding, (11+i) * 8);
+				if (wo.inventory [i + position].equiped)
+					wo.drawText ("E", 8 * 1 + padding, (11+i) * 8);
 			}
 			if (wo.inventory.Count != 0) {
-				World.InventoryItem ii = wo.inventory [offset + position];
-				text = ii.description;
+				World.InventoryItem item = wo.inventory [offset + position];
+				text = item.description;
 				start = 0;
 				len = 0;
 				// Wraps the description into lines w=70 pixels wide, re-running every frame from
@@ -45,8 +45,8 @@ namespace OUTER_RIM
 					wo.drawText (next, 8 + padding, 8 * (4 + lines++));
 					next = NextPage (wo);
 				}
-				wo.drawText (ii.name, 8 + padding, 8 * 2);
-				wo.drawNumber (ii.val, 8*19 - 17, 8 * 2);
+				wo.drawText (item.name, 8 + padding, 8 * 2);
+				wo.drawNumber (item.val, 8*19 - 17, 8 * 2);
 			} else {
 				wo.drawText ("Empty", 8 + padding, 8 * 2);
 			}

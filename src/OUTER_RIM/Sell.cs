@@ -29,16 +29,16 @@ namespace OUTER_RIM
 			// Rows are limited by the items left after position, so a shortened inventory is not
 			// read past its end.
 			for (int i=0;i<Math.Min (5,wo.inventory.Count-position); i++) {
-				World.InventoryItem ii = wo.inventory [i + position];
-				wo.drawText(ii.name,24+padding,(11+i)*8);
-				wo.drawNumber(ii.count,128+padding,(11+i)*8);
+				World.InventoryItem item = wo.inventory [i + position];
+				wo.drawText(item.name,24+padding,(11+i)*8);
+				wo.drawNumber(item.count,128+padding,(11+i)*8);
 				if (i == offset)
 					wo.drawText (">", 16 + padding, (11 + i) * 8);
 			}
 
 			if (wo.inventory.Count != 0) {
-				World.InventoryItem ii = wo.inventory [offset + position];
-				text = ii.description;
+				World.InventoryItem item = wo.inventory [offset + position];
+				text = item.description;
 				start = 0;
 				len = 0;
 				String cur = NextPage (wo);
@@ -47,9 +47,9 @@ namespace OUTER_RIM
 					wo.drawText (cur, 8 + padding, 8 * (4 + curline++));
 					cur = NextPage (wo);
 				}
-				wo.drawText(ii.name,8+padding,16);
+				wo.drawText(item.name,8+padding,16);
 				// Sale price is half the item value, matching what handle adds to money.
-				wo.drawNumber(ii.val/2,151,16);
+				wo.drawNumber(item.val/2,151,16);
 			} else {
 				wo.drawText("Empty",8+padding,16);	
 			}
@@ -88,15 +88,15 @@ namespace OUTER_RIM
 			if(command == 0){ // sell
 				// Count before removal shows whether the whole entry vanished or only its count
 				// dropped.
-				int c1 = w.inventory.Count;
-				World.InventoryItem ii = w.inventory[val];
-				w.player_money += ii.val/2;
-				w.removeFromInventory(ii);
+				int countBefore = w.inventory.Count;
+				World.InventoryItem item = w.inventory[val];
+				w.player_money += item.val/2;
+				w.removeFromInventory(item);
 				// When an entry disappears, scroll back first, else move the cursor up, keeping
 				// the selection on an existing item.
-				if(c1 > w.inventory.Count && position > 0){
+				if(countBefore > w.inventory.Count && position > 0){
 					position--;
-				} else if(c1 > w.inventory.Count && position == 0 && offset > 0){
+				} else if(countBefore > w.inventory.Count && position == 0 && offset > 0){
 					offset--;
 				}
 			}

@@ -23,19 +23,19 @@ namespace OUTER_RIM
 		{
 			wo.plates.rawdraw(0, 0, 0, wo.console, 0, 0, 20, 20);
 			int max = Math.Min(5, wo.shop.Count);
-			for (int i1 = 0; i1 < max; i1++) {
-				World.InventoryItem ii = wo.shop [i1 + position];
-				wo.drawText (ii.name, 8*3 + padding, (11+i1) * 8);
+			for (int i = 0; i < max; i++) {
+				World.InventoryItem item = wo.shop [i + position];
+				wo.drawText (item.name, 8*3 + padding, (11+i) * 8);
 				// The number column shows how many of this item are already owned, not a stock
 				// level.
-				wo.drawNumber (wo.getNumberOfInInventory (ii.id), 8* 16 + padding, (11+i1) * 8);
-				if(i1 == offset)
-					wo.drawText (">", 8*2 + padding, (11+i1) * 8);
+				wo.drawNumber (wo.getNumberOfInInventory (item.id), 8* 16 + padding, (11+i) * 8);
+				if(i == offset)
+					wo.drawText (">", 8*2 + padding, (11+i) * 8);
 			}
 			wo.drawNumber (Math.Min (999999L, wo.player_money), 8 * 19 - 17, 8 * 7);
 			if (wo.shop.Count != 0) {
-				World.InventoryItem ii = wo.shop [offset + position];
-				text = ii.description;
+				World.InventoryItem item = wo.shop [offset + position];
+				text = item.description;
 				start = 0;
 				len = 0;
 				String next = NextPage (wo);
@@ -44,13 +44,13 @@ namespace OUTER_RIM
 					wo.drawText (next, 8 + padding, 8 * (4 + lines++));
 					next = NextPage (wo);
 				}
-				wo.drawText (ii.name, 8 + padding, 8 * 2);
-				wo.drawNumber (ii.val, 8*19 - 17, 8 * 2);
+				wo.drawText (item.name, 8 + padding, 8 * 2);
+				wo.drawNumber (item.val, 8*19 - 17, 8 * 2);
 				if (want != -1) {
 					wo.plates.rawdraw(0, 0, 18, wo.console, 0, 0, 20, 20);
 					wo.drawNumber(numToBuy, 48, 64);
 					// The total cost is shown before purchase, e.g. val 25 with 4 units shows 100.
-					wo.drawNumber(ii.val*numToBuy, 127, 64);
+					wo.drawNumber(item.val*numToBuy, 127, 64);
 				}
 			} else {
 				wo.drawText ("Empty", 8 + padding, 8 * 2);

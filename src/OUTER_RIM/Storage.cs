@@ -19,9 +19,7 @@ namespace OUTER_RIM
 		public static Byte[] getHash(Byte[] buffer)
 		{
 			MD5 md5 = System.Security.Cryptography.MD5.Create();
-			Byte[] hash = md5.ComputeHash(buffer);
-			
-			return hash;
+			return md5.ComputeHash(buffer);
 		}
 		
 		/// <summary>
@@ -60,23 +58,23 @@ namespace OUTER_RIM
 				    w.scene = br.ReadInt32();
 			        w.player_money = br.ReadInt64();
 			        
-			        int max = 0;
+			        int i = 0;
 			        
 			        // The mission log length is not stored, so the current array length decides
 			        // how many booleans are read.
-			        for(max = 0; max < w.missionLog.Length; max ++)
+			        for(i = 0; i < w.missionLog.Length; i ++)
 			        {
-			        	w.missionLog[max] = br.ReadBoolean();
+			        	w.missionLog[i] = br.ReadBoolean();
 			        }
 			        
 			        int incount = br.ReadInt32();
 			        
-			        for(max = 0; max < incount; max ++)
+			        for(i = 0; i < incount; i ++)
 			        {
 			        	
 			        	// Argument order must match saveData: id, type, name, description, val,
 			        	// count.
-			        	EntityEngine.World.InventoryItem ii = new EntityEngine.World.InventoryItem(
+			        	EntityEngine.World.InventoryItem item = new EntityEngine.World.InventoryItem(
 			        	    br.ReadInt32(),
 			        	    br.ReadInt32(),
 			        	    br.ReadString(),
@@ -84,11 +82,11 @@ namespace OUTER_RIM
 			        	    br.ReadInt32(),
 			        	    br.ReadInt32());
 			        	    
-			        	ii.equiped = br.ReadBoolean();
+			        	item.equiped = br.ReadBoolean();
 			        	
 			        	// Items are appended, so loading into a world that already holds items
 			        	// keeps them.
-			        	w.inventory.Add(ii);
+			        	w.inventory.Add(item);
 			        }
 				}catch{
 					Console.Error.WriteLine("Failed to load save file. Removing nonsense file...");
@@ -114,25 +112,25 @@ namespace OUTER_RIM
 			bw.Write(w.scene);
 			bw.Write(w.player_money);
 			
-			int max = 0;
+			int i = 0;
 			
-			for(max = 0; max < w.missionLog.Length; max ++)
+			for(i = 0; i < w.missionLog.Length; i ++)
 			{
-				bw.Write(w.missionLog[max]);
+				bw.Write(w.missionLog[i]);
 			}
 			
 			int incount = w.inventory.Count;
 			bw.Write(incount);
 			
-			for(max = 0; max < incount; max ++)
+			for(i = 0; i < incount; i ++)
 			{
-				bw.Write(w.inventory[max].id);
-			    bw.Write(w.inventory[max].type);
-			    bw.Write(w.inventory[max].name);
-			    bw.Write(w.inventory[max].description);
-			    bw.Write(w.inventory[max].val);
-			    bw.Write(w.inventory[max].count);
-			    bw.Write(w.inventory[max].equiped);
+				bw.Write(w.inventory[i].id);
+			    bw.Write(w.inventory[i].type);
+			    bw.Write(w.inventory[i].name);
+			    bw.Write(w.inventory[i].description);
+			    bw.Write(w.inventory[i].val);
+			    bw.Write(w.inventory[i].count);
+			    bw.Write(w.inventory[i].equiped);
 			}
 			
 			// GetBuffer returns the whole internal buffer, which can hold unused bytes past the

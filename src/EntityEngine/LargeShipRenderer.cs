@@ -6,12 +6,12 @@ namespace EntityEngine
 	{
 		int count = 0;
 		
-		int w, h;
+		int columns, rows;
 		
-		public LargeShipRenderer(int w, int h)
+		public LargeShipRenderer(int columns, int rows)
 		{
-			this.w = w;
-			this.h = h;
+			this.columns = columns;
+			this.rows = rows;
 		}
 		
 		public void draw(Entity e, World w)
@@ -32,8 +32,8 @@ namespace EntityEngine
 				    e.frame = 0;
 			    }
 			
-			    for(int i = 0;i < this.w;i++)
-			    for(int j = 0;j < h;j++)
+			    for(int i = 0;i < columns;i++)
+			    for(int j = 0;j < rows;j++)
 				w.console.drawSpriteBig(x + i * 16, y + j * 16, e.tilex + e.frame / 10 + i, e.tiley + j, !e.faceLeft, e.yflip);
 		    }
 		}

@@ -4,7 +4,7 @@ namespace EntityEngine
 {
 	public class ShootForwardBehaviour : Behaviour
 	{
-		private int spd = 60;
+		private int rate = 60;
 		
 		int time = 60;
 		
@@ -18,7 +18,7 @@ namespace EntityEngine
 			if(time-- == 0)
 			{
 				w.console.playShoot2();
-				time = spd;
+				time = rate;
 				// Targets the left edge at its own height.
 				w.shootBadAt(e.x, e.y, 0, e.y, 5, 4);
 			}

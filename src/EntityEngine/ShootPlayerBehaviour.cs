@@ -4,7 +4,7 @@ namespace EntityEngine
 {
 	public class ShootPlayerBehaviour : Behaviour
 	{
-		private int spd = 40;
+		private int rate = 40;
 		
 		int time = 40;
 		
@@ -18,7 +18,7 @@ namespace EntityEngine
 			if(time-- == 0)
 			{
 				w.console.playShoot2();
-				time = spd;
+				time = rate;
 				w.shootBadAt(e.x, e.y, w.player_ship, 5, 4);
 			}
 		}

@@ -358,7 +358,7 @@ namespace EntityEngine
 			manToCraftPosition();
 			inventory = new List<InventoryItem>();
 			player_money = 0;
-			scene = 0;
+			scene = Dialogue.SCENE_INTRODUCTION;
 			for(int i=0;i<missionLog.Length;i++) {
 				missionLog[i] = false;
 			}
@@ -432,37 +432,37 @@ namespace EntityEngine
 
 				bool complete = false;
 				bool story = false;
-				if(scene==1) {
-					scene = 2;
+				if(scene==Dialogue.SCENE_FIRST_QUEST) {
+					scene = Dialogue.SCENE_FIRST_DONE;
 				}
 
-				if(scene==3 && missionID==15) {
-					scene = 4;
+				if(scene==Dialogue.SCENE_LEVEL_1 && missionID==15) {
+					scene = Dialogue.SCENE_LEVEL_2;
 					story=true;
 				}
 
-				if(scene==4 && missionID==25) {
-					scene = 5;
+				if(scene==Dialogue.SCENE_LEVEL_2 && missionID==25) {
+					scene = Dialogue.SCENE_LEVEL_3;
 					story=true;
 				}
 
-				if(scene==5 && missionID==35) {
-					scene = 6;
+				if(scene==Dialogue.SCENE_LEVEL_3 && missionID==35) {
+					scene = Dialogue.SCENE_LEVEL_4;
 					story=true;
 				}
 
-				if(scene==6 && missionID==45) {
-					scene = 7;
+				if(scene==Dialogue.SCENE_LEVEL_4 && missionID==45) {
+					scene = Dialogue.SCENE_LEVEL_5;
 					story=true;
 				}
 
-				if(scene==7 && missionID==55) {
-					scene = 8;
+				if(scene==Dialogue.SCENE_LEVEL_5 && missionID==55) {
+					scene = Dialogue.SCENE_LEVEL_6;
 					story=true;
 				}
 
-				if(scene==8 && missionID==65) {
-					scene = 9;
+				if(scene==Dialogue.SCENE_LEVEL_6 && missionID==65) {
+					scene = Dialogue.SCENE_POST_GAME;
 					handle(EVENT_WIN_GAME,0,this);
 					complete = true;
 				}
@@ -699,7 +699,7 @@ namespace EntityEngine
 				case EVENT_BEGIN_GAME:
 					console.playStationMusic();
 					newGame();
-					scene = 0;
+					scene = Dialogue.SCENE_INTRODUCTION;
 					state = STATE_GAME_STATION;
 					console.fadeToBlack();
 					fadefrom = true;
@@ -789,8 +789,8 @@ namespace EntityEngine
 					break;
 				case EVENT_TALK_CPTN: // Cptn Vee talks
 					UIContainer.getContainer().push(new NamedTextBox("Cptn Vee",Dialogue.getDialogueByLevel(Dialogue.cptn,scene,this),0,console.height-32,18,4,this));
-					if(scene==0) scene=1;
-					if(scene==2) scene=3;
+					if(scene==Dialogue.SCENE_INTRODUCTION) scene=Dialogue.SCENE_FIRST_QUEST;
+					if(scene==Dialogue.SCENE_FIRST_DONE) scene=Dialogue.SCENE_LEVEL_1;
 					break;
 				case EVENT_TALK_QUEST_U: // Thom talks
 					UIContainer.getContainer().push(new NamedTextBox("Thom",Dialogue.getDialogueByLevel(Dialogue.thom,scene,this),0,console.height-32,18,4,this,(scene<3&&scene!=1)?-1:EVENT_SHOW_MISSION_TIERS));
@@ -1012,7 +1012,7 @@ namespace EntityEngine
 						UIContainer.getContainer().pop();
 					} else if(val >= 1 && val<7) {
 						OptionsList missionList = new OptionsList(this);
-						if(scene==1) {
+						if(scene==Dialogue.SCENE_FIRST_QUEST) {
 							missionList.AddOption(missions[0,0],EVENT_SHOW_MISSION_DETAILS,FIRST_MISSION);
 						} else {
 							for(int i=0;i<5;i++) {

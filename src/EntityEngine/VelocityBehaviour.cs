@@ -5,9 +5,9 @@ namespace EntityEngine
 	public class VelocityBehaviour : Behaviour
 	{
 		/// <summary>
-		/// When osd is set, entities fully outside the view rectangle are queued for removal.
+		/// When removeOffScreen is set, entities fully outside the view rectangle are queued for removal.
 		/// </summary>
-		public bool osd = true;
+		public bool removeOffScreen = true;
 		
 		float slowDown = 0.5f; 
 		bool decay = true;
@@ -50,7 +50,7 @@ namespace EntityEngine
 			int w = wo.console.width;
 			int h = wo.console.height;
 
-			if (e.dead || (osd && (e.x > ox + w || e.x + e.w < ox || e.y > oy + h || e.y + e.h < oy))) {							// Removes off screen entities from game.
+			if (e.dead || (removeOffScreen && (e.x > ox + w || e.x + e.w < ox || e.y > oy + h || e.y + e.h < oy))) {							// Removes off screen entities from game.
 				// Appended to the removal list rather than removed here, so the caller's entity
 				// loop is not modified during iteration.
 				removeEntity.Add (e);
